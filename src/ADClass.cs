@@ -1,0 +1,10 @@
+public enum ADClass
+{
+	ShowTestNative,
+	ShowTestTable,
+	ShowADOnPlay,
+	ShowADOnAnyWhere,
+	ShowOPPO,
+	ShowVIVO,
+	ShowOV
+}

@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public enum CharacterState
+{
+	Idle,
+	Walking,
+	Trotting,
+	Running,
+	Jumping
+}

@@ -1,0 +1,123 @@
+/*
+ * A checkpoint ring linked into a chain by nextCheck, colored color1 while active and color2
+ * otherwise. Start chooses whom to notify by mission type: CheckMain for type 5, RaceCheckpoint
+ * for type 24, both found on the object named "Mission". An active ring entered on layer 8 reports
+ * the pass, while layer 11 entries record each AI car.
+ */
+using UnityEngine;
+using System.Collections.Generic;
+
+
+
+public class CheckWarn : MonoBehaviour {
+
+	Material thisRenderer;
+	Material childRenderer;
+
+	private CheckMain myCheckmain;
+    private RaceCheckpoint myRace;
+    public CheckWarn nextCheck;
+   public CheckWarn previousCheck;
+
+    /// <summary>
+    /// Each AI car is added at most once, and nothing here clears the list.
+    /// </summary>
+    public List<AICarController> AIPassCheckByTour = new List<AICarController>();
+
+    public Color color1;
+	public Color color2;
+	public bool isActive = false;
+
+    void Awake()
+    {
+		// Reading .material gives this ring its own material instance, so recoloring it leaves
+		// other rings unchanged.
+		thisRenderer = GetComponent<Renderer>().material;
+		if (transform.Find("torusgrand"))
+		{
+			childRenderer = transform.Find("torusgrand").GetComponent<Renderer>().material;
+		}
+
+		thisRenderer.color = color2;
+		if (childRenderer)
+		{
+			childRenderer.color = color2;
+		}
+		
+
+		// Every ring starts inactive but visible, so only a ring that a controller starts can
+		// validate a pass.
+		stopClignote(false);
+	}
+
+	void Start()
+   {
+		if(Config.currentMISSION.Type == 5)
+		{
+			myCheckmain = (CheckMain) GameObject.Find("Mission").GetComponent(typeof(CheckMain));
+		}
+		else if(Config.currentMISSION.Type == 24)
+		{
+			myRace = (RaceCheckpoint) GameObject.Find("Mission").GetComponent(typeof(RaceCheckpoint));
+		}
+	}
+
+   
+   
+	public void stopClignote(bool desactive)
+    {
+		isActive = false;
+
+		thisRenderer.color = color2;
+		if (childRenderer)
+		{
+			childRenderer.color = color2;
+		}
+		
+		// With false the ring stays visible in its idle color, and with true it is hidden.
+		gameObject.SetActive(!desactive);
+		
+    }
+
+	public void startClignote()
+    {
+		isActive = true;
+		thisRenderer.color = color1;
+		if (childRenderer)
+		{
+			childRenderer.color = color1;
+		}
+		
+	}
+	
+
+	void OnTriggerEnter (Collider check) 
+    {
+       // isActive keeps the player from validating rings out of order, while AI cars are recorded
+       // whatever the state.
+       if (isActive && check.gameObject.layer == 8)
+       {
+           if(myCheckmain)
+           {
+            myCheckmain.validCheckPoint();
+           }
+           else if(myRace)
+           {
+               myRace.validCheckPoint();
+           }
+           
+       }
+       else if (check.gameObject.layer == 11)
+       {
+           AICarController my = check.transform.GetComponentInParent<AICarController>();
+           if (!AIPassCheckByTour.Contains(my))
+           {
+               AIPassCheckByTour.Add(my);   
+           }
+       }
+
+    }
+	
+
+   
+}

@@ -1,0 +1,5 @@
+public enum FlareType
+{
+	Negative,
+	Positive
+}

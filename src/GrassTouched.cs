@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class GrassTouched : MonoBehaviour
+{
+    private CheckMain myCheckmain;
+
+    void Awake ()
+    {
+        myCheckmain = (CheckMain)GameObject.Find("Mission").GetComponent(typeof(CheckMain));
+    }
+
+
+    /// <summary>
+    /// Called when [trigger enter].
+    /// </summary>
+    /// <param name="check">The check.</param>
+    void OnTriggerEnter(Collider check)
+    {
+        if (Config.Step != 1)
+            return;
+
+        if (check.gameObject.layer==8 )
+            myCheckmain.TouchCone();
+    }
+}

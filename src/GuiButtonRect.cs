@@ -1,0 +1,69 @@
+using UnityEngine;
+
+public class GuiButtonRect : MonoBehaviour
+{
+
+
+	public Rect myRect;
+	public Rect touchZone;
+	public int status;
+
+	public bool left = false;
+	public bool up = false;
+
+	private int lastFingerId = -1;
+	private bool isActive = true ;
+
+	/// <summary>
+	/// Starts me.
+	/// </summary>
+	public void StartMe () {
+		isActive = true ;
+		touchZone = myRect;
+	}
+
+	public void ResetButton() {
+		lastFingerId = -1;
+		status = 0;
+	}
+
+	public void UpdateMe(Touch touch) {
+
+		if ( !isActive ) return;
+
+		// Get position for movement
+		if (touch.phase == TouchPhase.Began && touchZone.Contains(touch.position)) {
+			status = 1;
+			lastFingerId = touch.fingerId;
+			
+			if (touch.position.x - touchZone.x < touchZone.width / 2 )
+				left = true;
+			else 
+				left = false;
+
+			if (touch.position.y - touchZone.y < touchZone.height / 2 )
+				up = true;
+			else 
+				up = false;    
+		}
+		// Override position when finger is removed from (or moved outside) the screen
+		else {
+			if (lastFingerId != touch.fingerId)
+				return;
+
+			if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) // Update position because still moving on the screen
+				status = 2;
+			else
+				status = 5;
+		}
+	}
+
+	public void setActive ( bool b )
+	{
+		isActive = b;
+		if (b == false)
+			ResetButton();
+
+	}
+
+}

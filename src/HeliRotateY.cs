@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class HeliRotateY : MonoBehaviour
+{
+	
+	Transform thisTransform;
+	
+	public float rotationSpeedInit = 400.0f;	
+	public float rotationSpeed = 400.0f;	
+	
+	
+	void Start() {
+		thisTransform = transform;
+		setSpeed (0.0f);
+	}
+	
+	
+	void Update () {
+		thisTransform.Rotate(new Vector3(0,rotationSpeed * Time.deltaTime,0));
+	}
+
+	public void setSpeed(float one){
+		rotationSpeed = rotationSpeedInit + one * 200;
+	}
+    public float getSpeed()
+    {
+	return rotationSpeed;
+    }
+
+	public void setSpeedAbs(float one){
+		rotationSpeed = one;
+    }
+}

@@ -1,0 +1,7 @@
+public enum Painter_BrushMode
+{
+	PAINT,
+	DECAL,
+	REPAINT,
+	RENDER
+}

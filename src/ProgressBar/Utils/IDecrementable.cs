@@ -1,0 +1,7 @@
+namespace ProgressBar.Utils
+{
+	public interface IDecrementable
+	{
+		void DecrementValue(float dec);
+	}
+}

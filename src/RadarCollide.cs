@@ -1,0 +1,23 @@
+/*
+ * Forwards each physics frame of contact with a layer 8 object to RadarMain.currentlyCollide, but
+ * only while Config.Step is 1 or 5.
+ */
+using UnityEngine;
+
+public class RadarCollide : MonoBehaviour {
+
+	public RadarMain myMission;
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+	void OnCollisionStay(Collision check){
+		if(Config.Step!=1 && Config.Step!=5){
+			return;
+		}
+		if(check.gameObject.layer==8){
+			myMission.currentlyCollide();
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using System;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+public class TextureAnimator : MonoBehaviour
+{
+    public Vector2 Speed;
+    public int frameSkip;
+
+    private Vector2 curPos = Vector2.zero;
+    private int frameCounter = 0;
+    private Material _material;
+    
+    void Start()
+    {
+        GetComponent<Renderer>().sharedMaterial.mainTextureOffset = Vector2.zero;
+        _material = GetComponent<Renderer>().material;
+    }
+    
+
+    void Update()
+    {
+        frameCounter++;
+        if (frameSkip > 0)
+        {
+            if (frameCounter < frameSkip)
+            {
+                return;
+            }
+            frameCounter = 0;
+        }
+
+        curPos.x = curPos.x + Time.deltaTime * Speed.x;
+        if (curPos.x > 1)
+        {
+            curPos.x = 0;
+        }
+        _material.mainTextureOffset = curPos;
+    }
+}
