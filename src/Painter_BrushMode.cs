@@ -1,6 +1,6 @@
 public enum Painter_BrushMode
 {
-	PAINT,
+	PAINTING,
 	DECAL,
 	REPAINT,
 	RENDER
