@@ -8,4 +8,9 @@ public static partial class Layouts {
 	static void RegisterTracks()
 	{
 	}
+
+	// The career's UI boxes of the Game scene (MissionsBox, LoadingMissionBox, WinBox, LostBox), under its canvas.
+	static void BuildCareerBoxes(GameObject canvas)
+	{
+	}
 }
