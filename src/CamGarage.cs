@@ -743,6 +743,11 @@ public class CamGarage : MonoBehaviour {
 	}
 
 	public void ChangeSmokeColor(Color smokecolor){
+		Config.COLORSMOKE = smokecolor;
+		PlayerPrefs.SetFloat("smokeR", smokecolor.r);
+		PlayerPrefs.SetFloat("smokeG", smokecolor.g);
+		PlayerPrefs.SetFloat("smokeB", smokecolor.b);
+		PlayerPrefs.Save();
 		for(int i=0;i<SmokeParticles.Length;i++){
 			ParticleSystem.MainModule settings = SmokeParticles[i].main;
 			settings.startColor =  Utils.RandomFrom2Color(smokecolor,Utils.DarkFromColor(smokecolor,0.35f));

@@ -61,7 +61,7 @@ public class CarPhysics : MonoBehaviour {
     // Use this for initialization
     void Awake () {
 
-		// Needs scene objects named "GuiManager" and "Missionss"; Awake fails without them.
+		// Needs scene objects named "GuiManager" and "Missions"; Awake fails without them.
 		driftManager = GameObject.Find("GuiManager").GetComponent<ManageDialog>().CanvasDrift.GetComponent<DriftManager>();
 		driftManager.gameObject.SetActive(true);
 
@@ -69,7 +69,7 @@ public class CarPhysics : MonoBehaviour {
         thisRigidbody = GetComponent<Rigidbody>();
 		RCCController = GetComponent<RCC_CarControllerV3>();
         thisTransform = transform;
-		manageMission = GameObject.Find("Missionss").GetComponent<ManageMission>();
+		manageMission = GameObject.Find("Missions").GetComponent<ManageMission>();
 
 		if (Config.MODE_DRIFT)
 		{
@@ -332,6 +332,7 @@ public void SetMainTexture()
 	}
 	void OnCollisionEnter(Collision check)
 	{
+		NewCarDamage();
 		if (check.gameObject.CompareTag("RigidKine") || check.gameObject.CompareTag("TrafficCar")) {
 		
 			// Wakes the struck body and gives back this car's pre-hit motion, so hitting traffic

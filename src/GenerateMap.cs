@@ -14,7 +14,7 @@ public class GenerateMap : MonoBehaviour {
  
   void Awake () {
 
-    allLevelPositions = GameObject.Find("Missionss").GetComponentsInChildren<StartMission>();
+    allLevelPositions = GameObject.Find("Missions").GetComponentsInChildren<StartMission>();
 
     ratioMap2D3D = (float)sizePNG / (float)3400.0f;
 

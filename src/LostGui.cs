@@ -64,7 +64,7 @@ public class LostGui : MonoBehaviour {
 
 	public void onClick_Home() {
 		PlayerPrefs.SetInt ("D", 1);
-		SceneManager.LoadScene("menu");
+		SceneManager.LoadScene("Menu");
 	}
 
 	void ShowInt() {

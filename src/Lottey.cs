@@ -23,7 +23,7 @@ public class Lottey : MonoBehaviour
 
     public void Raward()
     {
-        index = Random.Range(0, 4);
+        index = Random.Range(0, rewards.Length);
         Debug.Log(index);
         switch (rewards[index])
         {

@@ -21,7 +21,7 @@ public class choujiang : MonoBehaviour
     private DateTime tod;
 
     private DateTime last;
-    public const string SignD = "lastDay";
+    public const string SignD = "lastDraw";
 
     private int ipanduan;
 

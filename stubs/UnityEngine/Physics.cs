@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics, plain: Rigidbody moves by velocity / forces / drag at each fixed step
 // (no gravity, no collision response); colliders have world bounds (axis-aligned boxes) whose overlaps
-// send OnTrigger* / OnCollision*; Physics.Raycast hits those bounds; WheelCollider holds its values.
+// send OnTrigger* / OnCollision*; Physics.Raycast hits those bounds; WheelCollider holds its values (its motor torque drives).
 using System;
 using System.Collections.Generic;
 
@@ -222,7 +222,8 @@ namespace UnityEngine
 	}
 
 	// Holds its values; at each fixed step it looks for ground under it (a ray of suspensionDistance + radius
-	// down from its center) and turns the body's motion into rpm and sideways slip (m/s).
+	// down from its center) and turns the body's motion into rpm and sideways slip (m/s); on the ground its motor
+	// torque pushes the body along the wheel's heading (no grip, no brakes).
 	public sealed class WheelCollider : Collider
 	{
 		public Vector3 center = Vector3.zero;
@@ -263,6 +264,7 @@ namespace UnityEngine
 				m_hit.normal = rh.normal;
 				m_hit.sidewaysSlip = Vector3.Dot(v, side);
 				m_rpm = Vector3.Dot(v, fwd) / (2f * Mathf.PI * radius) * 60f;
+				if ((object)body != null) body.AddForce(fwd * (motorTorque / radius));
 			}
 		}
 	}

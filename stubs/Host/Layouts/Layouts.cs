@@ -17,5 +17,7 @@ public static partial class Layouts {
 		RegisterGarage();
 		RegisterGame();
 		RegisterTracks();
+		RegisterCarMissions();
+		RegisterHeli();
 	}
 }
