@@ -180,6 +180,8 @@ public class CheckMain : MonoBehaviour {
                  Config.ForcePositionCopter = ForcePosHeli.position;
                  Config.ForceRotationCopter = ForcePosHeli.rotation;
              }
+             // The last ring ends the run with the rating above.
+             Config.myMissionManager.WinMission();
          }
         }
     }

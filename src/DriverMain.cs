@@ -104,7 +104,12 @@ public class DriverMain : MonoBehaviour {
             Config.winNbStar = 1;
         }
         Config.winScore = currentscore.ToString("F0");
+        manageMission.WinMission();
+    }
 
+    // This object, with its trigger, is the GPS point: reaching it ends the drive.
+    void OnTriggerEnter(Collider check) {
+        if(check.gameObject.layer == 8) MissionOK();
     }
 
 }

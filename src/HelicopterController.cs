@@ -100,12 +100,13 @@ public class HelicopterController : MonoBehaviour {
 		forceStrafe = Mathf.Clamp(f, -1f, 1f);
 	}
 
-	// lets go of every control: the helicopter slows down to a hover
+	// lets go of every control, the storm's turn too: the helicopter slows down to a hover
 	public void SetForceReset() {
 		forceForward = 0;
 		forceStrafe = 0;
 		forceAltitude = 0;
 		forceRight = 0;
+		tempestRight = 0;
 	}
 
 	void FixedUpdate() {

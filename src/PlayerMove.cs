@@ -13,7 +13,7 @@ using UnityEngine;
 
 public class PlayerMove : MonoBehaviour {
 
-	public float DRIFT_ANGLE = 12f;
+	public float DRIFT_ANGLE = 10f;
 	public float DRIFT_SPEED = 8f;
 	public float BREAK_TIME = 0.5f;		// seconds the handbrake pulse takes to fade
 

@@ -3,7 +3,9 @@
  * HelicopterController on the same object ("Vertical" forward, "Horizontal" turn, "Altitude"
  * climb, "Strafe" sideways). While the controls are hidden (Config.AllControl off) or the game is
  * not running, it lets go of them all. The second button ("Fire1") acts for the mission that
- * registered itself here: RescueHeli drops or winds up the ladder, WreckMain drops the wreck.
+ * registered itself here: RescueHeli drops or winds up the ladder, WreckMain drops the wreck;
+ * else a WeaponSystem of the scene fires a rocket. As the car's first throttle does, the first
+ * climb turns Config.Step 5 into 1 (the run has begun).
  */
 using UnityEngine;
 
@@ -29,6 +31,8 @@ public class PlayerMoveCopter2 : MonoBehaviour {
 		myHeli.forceRight = Mathf.Clamp(Input.GetAxis("Horizontal"), -1f, 1f);
 		myHeli.forceAltitude = Mathf.Clamp(Input.GetAxis("Altitude"), -1f, 1f);
 		myHeli.SetForceStrafe(Input.GetAxis("Strafe"));
+		if (Config.Step == Config.stepInGameButNotReady && myHeli.forceAltitude > 0)
+			Config.Step = Config.stepInGame;
 
 		if (Input.GetButtonDown("Fire1")) {
 			SecondBT();
@@ -40,6 +44,9 @@ public class PlayerMoveCopter2 : MonoBehaviour {
 			myRescueHeli.SecondBT();
 		} else if (myWreckMain != null) {
 			myWreckMain.SecondBT();
+		} else {
+			WeaponSystem weapon = FindObjectOfType<WeaponSystem>();
+			if (weapon != null) weapon.Launch();
 		}
 	}
 }

@@ -31,6 +31,7 @@ public class RadarMain : MonoBehaviour {
 		manageMission=GameObject.Find("Missions").GetComponent<ManageMission>();
 		myGyro=(GyroManage)GameObject.Find("Player").GetComponent(typeof(GyroManage));
 		myCameraMove=(CameraMove)GameObject.Find("Main Camera").GetComponent(typeof(CameraMove));
+		myRadar=(RadarFlash)GetComponentInChildren(typeof(RadarFlash));
 		waitBeforeStart=2.4f;
 		timeArrest=0;
 		isFinnished=false;
@@ -82,6 +83,10 @@ public class RadarMain : MonoBehaviour {
 			waitBeforeStart-=Time.deltaTime;
 			playerMove.Reset(false);
 			myCameraMove.setResetView(false);
+		}
+		// The fleeing car reaching the end of its route has got away.
+		if(!isFinnished && myAICar.isFinnish){
+			MissionFailed();
 		}
 	}
 

@@ -9,20 +9,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 // The drift career's jobs (JOBS.md 28-32): the missions list, the briefing, the drift track missions, the win and the loss.
-public class CareerTests : SceneTest, IDisposable {
-
-	readonly StringWriter err = new StringWriter();
-	readonly TextWriter stderr = Console.Error;
-
-	public CareerTests()
-	{
-		Console.SetError(err);
-	}
-
-	public void Dispose()
-	{
-		Console.SetError(stderr);
-	}
+public class CareerTests : SceneTest {
 
 	static Transform Car { get { return Config.MyPlayer.transform; } }
 	static TrackMain Track { get { return Object.FindObjectOfType<TrackMain>(); } }
@@ -72,11 +59,6 @@ public class CareerTests : SceneTest, IDisposable {
 		Run("axis Vertical 0", "axis Horizontal 0");
 	}
 
-	void NoErrors()
-	{
-		Assert.DoesNotContain("error", Out.ToString());
-		Assert.Equal("", err.ToString());
-	}
 
 	// 28
 	[Fact]
@@ -271,6 +253,21 @@ public class CareerTests : SceneTest, IDisposable {
 		Assert.Contains(Object.FindObjectsOfType<StartMission>(), s => s.ReSpawn.position == Car.position);
 		Run("call Missions ManageMission.LostMission", "frames 70", "click LostHomeButton", "frames 2");
 		Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+		NoErrors();
+	}
+
+	// Job 26: the track's first-run hint shows on the first two plays only, and hides after 14 s.
+	[Theory]
+	[InlineData(1, true)]
+	[InlineData(2, false)]
+	public void FirstRunHintShowsOnFirstTwoPlays(int played, bool shown)
+	{
+		PlayerPrefs.SetInt("tutorial", played);
+		Launch(1);
+		Assert.Equal(shown, Find("TrackTuto") != null);
+		Assert.Equal(2, PlayerPrefs.GetInt("tutorial"));
+		Run("frames 900");
+		Assert.Null(Find("TrackTuto"));
 		NoErrors();
 	}
 }

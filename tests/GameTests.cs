@@ -6,25 +6,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 // The driving scene's jobs (JOBS.md 14-27), run through the host's Game layout in free drive.
-public class GameTests : SceneTest, IDisposable {
-
-	readonly StringWriter err = new StringWriter();
-	readonly TextWriter stderr = Console.Error;
-
-	public GameTests()
-	{
-		Console.SetError(err);
-		Input.SetTouches();
-		Input.SetAcceleration(Vector3.zero);
-	}
-
-	// Config's reset (SceneTest) leaves fields that start at their default value: put back what the tests set.
-	public void Dispose()
-	{
-		Console.SetError(stderr);
-		Config.leftHand = false;
-		Config.PadMode = 0;
-	}
+public class GameTests : SceneTest {
 
 	// Loads the driving scene and closes the missions list it opens with.
 	string Drive(params string[] lines)
@@ -50,10 +32,6 @@ public class GameTests : SceneTest, IDisposable {
 		return string.Format(CultureInfo.InvariantCulture, "place {0} {1} {2} {3} {4}", name, p.x, p.y, p.z, yaw);
 	}
 
-	void NoErrors()
-	{
-		Assert.Equal("", err.ToString());
-	}
 
 	// 14
 	[Fact]
@@ -132,6 +110,8 @@ public class GameTests : SceneTest, IDisposable {
 		Assert.True(Find("CanvasDrift/PointEnd").activeSelf);
 		Assert.Equal(0, Config.COINS);
 		Assert.True(Config.MyPlayer.carPhysics.waitDriftFailed > 0);
+		Run("frames 90");
+		Assert.False(Find("CanvasDrift/PointEnd").activeSelf);
 	}
 
 	// 17

@@ -5,20 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // The Garage scene's jobs (JOBS.md 8-13), run through the host's Garage layout.
-public class GarageTests : SceneTest, IDisposable {
-
-	readonly StringWriter err = new StringWriter();
-	readonly TextWriter stderr = Console.Error;
-
-	public GarageTests()
-	{
-		Console.SetError(err);
-	}
-
-	public void Dispose()
-	{
-		Console.SetError(stderr);
-	}
+public class GarageTests : SceneTest {
 
 	void StartGarage(int coins = 0)
 	{
@@ -52,7 +39,7 @@ public class GarageTests : SceneTest, IDisposable {
 		Run("click PreviousBT", "frames 30");
 		Assert.Equal("55%", Text("HandValue"));
 		Assert.False(Find("Lock").activeSelf);
-		Assert.Equal("", err.ToString());
+		NoErrors();
 	}
 
 	[Fact]
@@ -65,7 +52,7 @@ public class GarageTests : SceneTest, IDisposable {
 		Assert.Equal(1, PlayerPrefs.GetInt("iap-car2"));
 		Assert.False(Find("Lock").activeSelf);
 		Assert.Equal("车辆已解锁!", Text("ToastText"));
-		Assert.Equal("", err.ToString());
+		NoErrors();
 	}
 
 	[Fact]
@@ -118,7 +105,7 @@ public class GarageTests : SceneTest, IDisposable {
 		Run("click Tire0", "frames 1");
 		Assert.Equal(0, PlayerPrefs.GetInt("tire"));
 		Assert.Equal("Tire0(Clone)", Car(1).wheels[0].GetChild(0).name);
-		Assert.Equal("", err.ToString());
+		NoErrors();
 	}
 
 	[Fact]
@@ -174,7 +161,7 @@ public class GarageTests : SceneTest, IDisposable {
 		Run("click BackBT", "frames 2", "load Game", "frames 2");
 		CarInfoInGame inGame = Find("Player").GetComponent<CarInfoInGame>();
 		Assert.Equal(512, inGame.BodyRenderer.materials[inGame.matIndex].mainTexture.width);
-		Assert.Equal("", err.ToString());
+		NoErrors();
 	}
 
 	[Fact]
@@ -189,6 +176,6 @@ public class GarageTests : SceneTest, IDisposable {
 		Assert.Contains("OpenURL market://details?id=", Run("click UpdateGameBT", "show"));
 		Run("click BackBT", "frames 1");
 		Assert.NotNull(Find("Menu46"));
-		Assert.Equal("", err.ToString());
+		NoErrors();
 	}
 }

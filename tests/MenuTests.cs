@@ -7,20 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // The Menu scene's jobs (JOBS.md 1-7), run through the host's Menu layout.
-public class MenuTests : SceneTest, IDisposable {
-
-	readonly StringWriter err = new StringWriter();
-	readonly TextWriter stderr = Console.Error;
-
-	public MenuTests()
-	{
-		Console.SetError(err);
-	}
-
-	public void Dispose()
-	{
-		Console.SetError(stderr);
-	}
+public class MenuTests : SceneTest {
 
 	static string Yesterday()
 	{
@@ -38,7 +25,7 @@ public class MenuTests : SceneTest, IDisposable {
 		Assert.Equal(2, Config.CAR);
 		Assert.Equal(3, Config.TIRE);
 		Assert.Equal(24, Config.AllMissions.Count);
-		Assert.Equal("", err.ToString());
+		NoErrors();
 	}
 
 	[Fact]
@@ -157,7 +144,7 @@ public class MenuTests : SceneTest, IDisposable {
 		Color c = smoke.main.startColor.color;
 		Assert.True(c.r == 0f && c.g == 0f && c.b > 0.6f);
 		Assert.NotEqual(start, Find("Model3D/CarMenu").transform.rotation);
-		Assert.Equal("", err.ToString());
+		NoErrors();
 	}
 
 	[Fact]
@@ -172,6 +159,6 @@ public class MenuTests : SceneTest, IDisposable {
 		Assert.Equal("Game", SceneManager.GetActiveScene().name);
 		Assert.Equal(500, Config.COINS);
 		Assert.Equal(2, Config.CAR);
-		Assert.Equal("", err.ToString());
+		NoErrors();
 	}
 }

@@ -1,14 +1,22 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test starts a fresh engine, Config and PlayerPrefs folder, and drives the game through the host.
-public abstract class SceneTest {
+public abstract class SceneTest : IDisposable {
+
+	// Config's values as the game starts, put back before each test.
+	static readonly FieldInfo[] ConfigFields = Array.FindAll(typeof(Config).GetFields(BindingFlags.Public | BindingFlags.Static), f => !f.IsLiteral);
+	static readonly object[] ConfigStart = Array.ConvertAll(ConfigFields, f => f.GetValue(null));
 
 	protected readonly StringWriter Out = new StringWriter();
+	// What the game writes to standard error (the engine's exceptions and errors).
+	protected readonly StringWriter Err = new StringWriter();
+	readonly TextWriter stderr = Console.Error;
 	protected readonly HostRunner Host;
 	protected readonly string Dir;
 
@@ -20,9 +28,25 @@ public abstract class SceneTest {
 		Engine.Reset();
 		PlayerPrefs.Reload();
 		Input.ResetInputAxes();
+		Input.SetTouches();
+		Input.SetAcceleration(Vector3.zero);
 		Debug.Lines.Clear();
-		typeof(Config).TypeInitializer.Invoke(null, null);
+		for (int i = 0; i < ConfigFields.Length; i++)
+			ConfigFields[i].SetValue(null, ConfigStart[i]);
 		Host = new HostRunner(Out);
+		Console.SetError(Err);
+	}
+
+	public void Dispose()
+	{
+		Console.SetError(stderr);
+	}
+
+	// Nothing went wrong: no error line from the host, nothing on standard error.
+	protected void NoErrors()
+	{
+		Assert.DoesNotContain("error", Out.ToString());
+		Assert.Equal("", Err.ToString());
 	}
 
 	// Runs host commands, one a line.

@@ -174,7 +174,7 @@ public class HostRunner {
 			Config.COINS, Config.CAR, Config.TIRE, Config.RENDERER, Config.Step, Config.MissionStep, Config.currentScore));
 		foreach (GUI.Record r in GUI.Drawn)
 			if (!string.IsNullOrEmpty(r.text) || r.kind == "Button")
-				output.WriteLine("  gui " + r.kind + " \"" + r.text + "\"" + (string.IsNullOrEmpty(r.style) ? "" : " [" + r.style + "]"));
+				output.WriteLine("  gui " + r.kind + " \"" + (r.text ?? "").Replace("\n", "\\n") + "\"" + (string.IsNullOrEmpty(r.style) ? "" : " [" + r.style + "]"));
 		foreach (Text t in Object.FindObjectsOfType<Text>())
 			if (t.isActiveAndEnabled && !string.IsNullOrEmpty(t.text))
 				output.WriteLine("  text " + t.name + ": " + t.text.Replace("\n", "\\n"));

@@ -65,7 +65,7 @@ public static partial class Layouts {
 		rcc.wheelModels = info.wheels;
 		rcc.wheelSmokes = new ParticleSystem[2];
 		for (int i = 0; i < 2; i++)
-			rcc.wheelSmokes[i] = Add<ParticleSystem>(player, "WheelSmoke" + i);
+			rcc.wheelSmokes[i] = Obj("WheelSmoke" + i, player, info.wheels[2 + i].localPosition).AddComponent<ParticleSystem>();
 		foreach (System.Type t in new System.Type[] { typeof(MyPlayerManager), typeof(PlayerMove), typeof(InputClavier), typeof(InputTactil), typeof(InputGyro), typeof(Ombre) })
 			player.AddComponent(t);
 		// water sensors: the roof (deep water), the left and right wheels (shallow water)
@@ -110,7 +110,6 @@ public static partial class Layouts {
 			s.SpawnStart = Obj("SpawnStart", s.gameObject, new Vector3(0, 0.75f, 10)).transform;
 			s.ReSpawn = Obj("ReSpawn", s.gameObject, new Vector3(0, 0.75f, -10)).transform;
 		}
-		mm.TutorialMission = missions.transform.GetChild(2).GetComponent<StartMission>();
 		GameObject stars = Obj("MainStars");
 		stars.AddComponent<StarsMain>();
 		for (int i = 0; i < 10; i++)
@@ -129,7 +128,10 @@ public static partial class Layouts {
 			Box(car, new Vector3(1.8f, 1.4f, 4.2f)).center = new Vector3(0, 0.75f, 0);
 			car.AddComponent<Rigidbody>();
 			car.AddComponent<AudioSource>();
-			car.AddComponent<TSNavigation>().points = new Transform[] { lane.transform.GetChild(1), lane.transform.GetChild(2), lane.transform.GetChild(3), lane.transform.GetChild(0) };
+			TSNavigation nav = car.AddComponent<TSNavigation>();
+			nav.points = new Transform[4];
+			for (int j = 0; j < 4; j++)
+				nav.points[j] = lane.transform.GetChild((j + 1) % 4);
 			car.AddComponent<TSTrafficAI>();
 			TSSimpleCar sc = car.AddComponent<TSSimpleCar>();
 			sc.carCanCrash = true;
@@ -138,8 +140,7 @@ public static partial class Layouts {
 			sc.crashedSmokes = Add<ParticleSystem>(car, "CrashSmoke");
 			Sound(sc.crashedSmokes.gameObject);
 		}
-		Box(Obj("TrafficVolume", traffic, new Vector3(300, 0, -300)), new Vector3(220, 4, 220), true);
-		traffic.transform.Find("TrafficVolume").gameObject.AddComponent<TSTrafficVolume>();
+		Zone("TrafficVolume", traffic, new Vector3(300, 0, -300), new Vector3(220, 4, 220)).AddComponent<TSTrafficVolume>();
 
 		// AI cars on a route of checks, shown near the player
 		ControlAI control = Obj("ControlAI").AddComponent<ControlAI>();
@@ -207,22 +208,20 @@ public static partial class Layouts {
 		carControl.wheelSlipAudio = Sound(Obj("WheelSlip", cc));
 
 		// the touch controls and the HUD (the GUI control object the dialogs hide)
-		GameObject control2 = Obj("GuiControl");
-		control2.AddComponent<ManageGUI>();
-		foreach (string pad in new string[] { "CenterPad", "LeftPad", "RightPad", "SteerPad", "BreakButton" }) {
-			GUITexture tex = Add<GUITexture>(control2, pad);
-			tex.texture = Img(pad.ToLower());
+		GameObject gui = Obj("GuiControl");
+		gui.AddComponent<ManageGUI>();
+		string[] pads = { "CenterPad", "LeftPad", "RightPad", "SteerPad", "BreakButton" };
+		System.Type[] padTypes = { typeof(GuiPad), typeof(GuiPadVertical), typeof(GuiPadHorizontale), typeof(GuiSteerWheel), typeof(GuiButton) };
+		for (int i = 0; i < pads.Length; i++) {
+			GUITexture tex = Add<GUITexture>(gui, pads[i]);
+			tex.texture = Img(pads[i].ToLower());
+			tex.gameObject.AddComponent(padTypes[i]);
 		}
-		control2.transform.Find("CenterPad").gameObject.AddComponent<GuiPad>().Normalize = true;
-		control2.transform.Find("LeftPad").gameObject.AddComponent<GuiPadVertical>();
-		control2.transform.Find("RightPad").gameObject.AddComponent<GuiPadHorizontale>();
-		control2.transform.Find("SteerPad").gameObject.AddComponent<GuiSteerWheel>();
-		control2.transform.Find("BreakButton").gameObject.AddComponent<GuiButton>();
-		GameObject map = Obj("MapButton", control2);
+		GameObject map = Obj("MapButton", gui);
 		map.AddComponent<GuiButtonRect>();
 		map.AddComponent<MapGui>();
-		Add<ToolSpeed>(control2, "ToolSpeed");
-		ToolBoard board = Add<ToolBoard>(control2, "ToolBoard");
+		Add<ToolSpeed>(gui, "ToolSpeed");
+		ToolBoard board = Add<ToolBoard>(gui, "ToolBoard");
 		board.JaugeFuel = Img("jaugefuel");
 		board.JaugeFill = Img("jaugefill");
 		board.SpeedTxt = Img("speedtxt");

@@ -59,6 +59,8 @@ public static partial class Layouts {
 		track.LedSign.transform.localPosition = new Vector3(10, 3, 10);
 		track.CrashedSmokes = Add<ParticleSystem>(root, "CrashedSmokes", false).gameObject;
 		Box(Obj("Barrier", root, new Vector3(-10, 0, 30)), new Vector3(2, 2, 40));
+		TrackTuto tuto = Add<TrackTuto>(root, "TrackTuto");
+		tuto.allR = new CanvasRenderer[] { Add<Image>(tuto.gameObject, "Hint").GetComponent<CanvasRenderer>() };
 		return root;
 	}
 
