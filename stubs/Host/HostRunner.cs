@@ -172,6 +172,10 @@ public class HostRunner {
 		output.WriteLine("  objects: " + string.Join(", ", roots));
 		output.WriteLine(string.Format(Inv, "  Config: COINS={0} CAR={1} TIRE={2} RENDERER={3} Step={4} MissionStep={5} currentScore={6}",
 			Config.COINS, Config.CAR, Config.TIRE, Config.RENDERER, Config.Step, Config.MissionStep, Config.currentScore));
+		GameObject player = GameObject.Find("Player");
+		if (player != null)
+			output.WriteLine(string.Format(Inv, "  Player at {0:F1} {1:F1} {2:F1} yaw {3:F0}", player.transform.position.x,
+				player.transform.position.y, player.transform.position.z, player.transform.eulerAngles.y));
 		foreach (GUI.Record r in GUI.Drawn)
 			if (!string.IsNullOrEmpty(r.text) || r.kind == "Button")
 				output.WriteLine("  gui " + r.kind + " \"" + (r.text ?? "").Replace("\n", "\\n") + "\"" + (string.IsNullOrEmpty(r.style) ? "" : " [" + r.style + "]"));

@@ -19,5 +19,6 @@ public static partial class Layouts {
 		RegisterTracks();
 		RegisterCarMissions();
 		RegisterHeli();
+		RegisterEffects();
 	}
 }
