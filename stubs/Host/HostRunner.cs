@@ -179,6 +179,9 @@ public class HostRunner {
 		foreach (GUI.Record r in GUI.Drawn)
 			if (!string.IsNullOrEmpty(r.text) || r.kind == "Button")
 				output.WriteLine("  gui " + r.kind + " \"" + (r.text ?? "").Replace("\n", "\\n") + "\"" + (string.IsNullOrEmpty(r.style) ? "" : " [" + r.style + "]"));
+		foreach (GUIText t in Object.FindObjectsOfType<GUIText>())
+			if (t.isActiveAndEnabled && !string.IsNullOrEmpty(t.text))
+				output.WriteLine("  guitext " + t.name + ": " + t.text);
 		foreach (Text t in Object.FindObjectsOfType<Text>())
 			if (t.isActiveAndEnabled && !string.IsNullOrEmpty(t.text))
 				output.WriteLine("  text " + t.name + ": " + t.text.Replace("\n", "\\n"));

@@ -55,12 +55,12 @@ public static partial class Layouts {
 
 		TerrainData td = new TerrainData();
 		td.size = new Vector3(100, 10, 100);
-		td.alphamapResolution = 4;
+		td.alphamapResolution = 16;
 		td.terrainLayers = new TerrainLayer[] { new TerrainLayer(), new TerrainLayer() };
-		float[,,] map = new float[4, 4, 2];
-		for (int z = 0; z < 4; z++)
-			for (int x = 0; x < 4; x++)
-				map[z, x, x < 2 ? 0 : 1] = 1;
+		float[,,] map = new float[16, 16, 2];
+		for (int z = 0; z < 16; z++)
+			for (int x = 0; x < 16; x++)
+				map[z, x, x < 8 ? 0 : 1] = 1;
 		td.SetAlphamaps(0, 0, map);
 		GameObject terrain = Obj("Terrain", null, new Vector3(-50, 0, -50));
 		terrain.AddComponent<Terrain>().terrainData = td;
