@@ -1,0 +1,109 @@
+using System.Globalization;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// The helicopter's flight (JOBS.md 38) and its missions (39-42), each started from its scene as the designer tests one.
+public class HeliFlightTests : SceneTest {
+
+	static Transform Heli { get { return Config.MyPlayer.transform; } }
+	static HelicopterController Copter { get { return Config.MyPlayer.GetComponent<HelicopterController>(); } }
+
+	static string At(float x, float y, float z, float yaw = 0)
+	{
+		return string.Format(CultureInfo.InvariantCulture, "place Player {0} {1} {2} {3}", x, y, z, yaw);
+	}
+
+	// Opens the mission's scene, skips its intro shot with a click, and takes off (the first climb starts the run).
+	void Launch(string scene)
+	{
+		Host.Start(scene);
+		Run("frames 150", "mouse 400 240 down", "frames 1", "mouse 400 240 up", "axis Altitude 1", "frames 20", "axis Altitude 0");
+		Assert.Equal(Config.stepInGame, Config.Step);
+	}
+
+	// Puts the helicopter 3 m over (x, y, z) and comes down until it rests there (put back over it when a gust blows it away).
+	void Land(float x, float y, float z, float yaw = 0)
+	{
+		Run(At(x, y + 3, z, yaw), "axis Altitude -1");
+		for (int f = 0; f < 900 && !Copter.IsOnGround; f++)
+			Run(Vector3.Distance(Heli.position, new Vector3(x, y + 1, z)) > 4 ? At(x, y + 3, z, yaw) : "frames 1");
+		Run("axis Altitude 0", "frames 2");
+		Assert.True(Copter.IsOnGround);
+	}
+
+	void Won(int stars)
+	{
+		Run("frames 130");
+		Assert.Equal(Config.stepWinMission, Config.Step);
+		Assert.True(Find("WinUI").activeInHierarchy);
+		Assert.Equal(stars, PlayerPrefs.GetInt("mission_" + Config.currentMISSION.Id));
+		NoErrors();
+	}
+
+	void Lost(string why)
+	{
+		Run("frames 130");
+		Assert.Equal(Config.stepFinFailed, Config.Step);
+		Assert.True(Find("LostUI").activeInHierarchy);
+		Assert.Equal(why, Camera.main.GetComponent<Write>().failedExplication);
+		NoErrors();
+	}
+
+	// 38
+	[Fact]
+	public void FlightClimbsTurnsStrafesFliesForwardAndLands()
+	{
+		Host.Start("Heli");
+		Run("frames 10", "click CloseMissions", At(0, 1, 0), "frames 2");
+		Transform rotor = Find("MainRotor").transform;
+		Run("axis Altitude 1", "frames 60", "axis Altitude 0", "frames 30");
+		Assert.InRange(Heli.position.y, 5f, 12f);
+		Assert.Equal(400f, rotor.GetComponent<HeliRotateY>().getSpeed(), 0);	// no climbing now: back to idle
+		Run("axis Vertical 1", "frames 60");
+		Assert.Equal(600f, rotor.GetComponent<HeliRotateY>().getSpeed(), 0);
+		Run("axis Vertical 0", "frames 120");
+		Assert.True(Heli.position.z > 10 && Mathf.Abs(Heli.position.x) < 0.1f);
+		Run("axis Strafe 1", "frames 60", "axis Strafe 0", "frames 120");
+		Assert.True(Heli.position.x > 3);
+		Run("axis Horizontal 1", "frames 60", "axis Horizontal 0", "frames 60");
+		Assert.InRange(Heli.eulerAngles.y, 40f, 80f);
+		Run("axis Altitude -1", "frames 120");
+		Assert.True(Copter.IsOnGround);
+		Assert.Equal(1f, Heli.position.y, 2);
+		NoErrors();
+	}
+
+	// 39
+	[Fact]
+	public void RescueTheManClimbsTheLadderAndLandingOnThePadWins()
+	{
+		Launch("Mission34");
+		RescueHeli rescue = Object.FindObjectOfType<RescueHeli>();
+		Run(At(0, 10, 60), "frames 3", At(0, 11, 90), "frames 3");
+		Assert.Equal(1, Config.currentScore);	// the star on the way
+		Assert.Equal(2, rescue.Step);	// slowed down near the man
+		Run(At(0, 10, 118), "frames 3");
+		Assert.Equal(5, rescue.Step);	// held over the man, the ladder goes down
+		for (int f = 0; f < 3000 && rescue.Step == 5; f++)
+			Run("frames 1");
+		Assert.Equal(10, Object.FindObjectOfType<ManBrain>().stepAnim);	// aboard
+		Assert.True(Find("EndMission").GetComponent<Clignote>().isWarning);
+		Run(At(0, 10, 90), "frames 3");
+		Assert.Equal(2, Config.currentScore);	// the second star, shown once the man is aboard
+		Land(0, 0, -20);
+		Won(3);
+		Assert.Equal(510, PlayerPrefs.GetInt("coins"));	// 500 and the 3-star bonus of star3 %
+	}
+
+	[Fact]
+	public void RescueLandingBeforeTheManIsAboardDoesNothingAndHittingHimLoses()
+	{
+		Launch("Mission34");
+		Land(0, 0, -20);
+		Run("frames 60");
+		Assert.Equal(Config.stepInGame, Config.Step);
+		Run(At(0, 1.5f, 120), "frames 3");
+		Lost("You have hurt the man");
+	}
+}
