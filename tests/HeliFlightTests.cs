@@ -25,7 +25,7 @@ public class HeliFlightTests : SceneTest {
 	// Puts the helicopter 3 m over (x, y, z) and comes down until it rests there (put back over it when a gust blows it away).
 	void Land(float x, float y, float z, float yaw = 0)
 	{
-		Run(At(x, y + 3, z, yaw), "axis Altitude -1");
+		Run(At(x, y + 3, z, yaw), "axis Altitude -1", "frames 1");
 		for (int f = 0; f < 900 && !Copter.IsOnGround; f++)
 			Run(Vector3.Distance(Heli.position, new Vector3(x, y + 1, z)) > 4 ? At(x, y + 3, z, yaw) : "frames 1");
 		Run("axis Altitude 0", "frames 2");
@@ -105,5 +105,24 @@ public class HeliFlightTests : SceneTest {
 		Assert.Equal(Config.stepInGame, Config.Step);
 		Run(At(0, 1.5f, 120), "frames 3");
 		Lost("You have hurt the man");
+	}
+
+	// 40
+	[Fact]
+	public void StormGustsPushAndLandingByTheCylindersThenOnThePadWins()
+	{
+		Launch("Mission38");
+		Run(At(0, 20, 0), "frames 330");
+		Assert.True(Vector3.Distance(Heli.position, new Vector3(0, 20, 0)) > 1 && Heli.eulerAngles.y > 20);	// no control touched: a gust
+		Run(At(0, 10, 60), "frames 3", At(0, 10, 90), "frames 3");
+		Assert.Equal(2, Config.currentScore);
+		Assert.True(Find("Colis").activeSelf);
+		Land(0, 30, 145);
+		Assert.Equal(0f, Find("MainRotor").GetComponent<HeliRotateY>().getSpeed());	// the engine stopped by the cylinders
+		Run("frames 200");
+		Assert.False(Find("Colis").activeSelf);
+		Assert.True(Find("EndMission").GetComponent<Clignote>().isWarning);
+		Land(0, 0, -20);
+		Won(3);
 	}
 }

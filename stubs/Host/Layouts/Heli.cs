@@ -56,7 +56,7 @@ public static partial class Layouts {
 			else if (!(c is Transform) && !(c is Rigidbody) && !(c is MyPlayerManager))
 				Object.DestroyImmediate(c);
 		heli.transform.position = new Vector3(0, 1, 0);
-		heli.GetComponent<Rigidbody>().mass = 300;
+		heli.GetComponent<Rigidbody>().mass = 500;
 		Sound(heli).loop = true;
 		GameObject body = Obj("Body", heli);
 		body.tag = "Body";
