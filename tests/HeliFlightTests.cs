@@ -34,7 +34,7 @@ public class HeliFlightTests : SceneTest {
 
 	void Won(int stars)
 	{
-		Run("frames 130");
+		Run("frames 200");
 		Assert.Equal(Config.stepWinMission, Config.Step);
 		Assert.True(Find("WinUI").activeInHierarchy);
 		Assert.Equal(stars, PlayerPrefs.GetInt("mission_" + Config.currentMISSION.Id));
@@ -124,5 +124,31 @@ public class HeliFlightTests : SceneTest {
 		Assert.True(Find("EndMission").GetComponent<Clignote>().isWarning);
 		Land(0, 0, -20);
 		Won(3);
+	}
+
+	// 41
+	[Theory]
+	[InlineData("Mission36", "Truck", 180, 3)]	// backwards
+	[InlineData("Mission36Boat", "Boat", 0, 2)]	// within star2 s
+	public void LandingOnTheMovingTruckOrBoatWins(string scene, string vehicle, float yaw, int stars)
+	{
+		Launch(scene);
+		Transform pad = Find(vehicle).transform.Find("PadPlace");
+		Run(At(0, 20, 150), "frames 60");
+		Assert.True(pad.position.z > 158.5f);	// on its way
+		Assert.True(Object.FindObjectOfType<TruckMain>().SlowMode);
+		Run("axis Altitude -1");
+		for (int f = 0; f < 5 && !Copter.IsOnGround; f++)
+			Run(At(pad.position.x, pad.position.y + 1.6f, pad.position.z, pad.eulerAngles.y + yaw), "frames 20");	// just over the pad
+		Won(stars);
+	}
+
+	[Fact]
+	public void TheTruckReachingItsEndFirstLoses()
+	{
+		Launch("Mission36");
+		Run(At(0, 20, 140), "frames 5000");
+		Assert.True(Find("Truck").GetComponent<AIMain>().isFinnish);
+		Lost("You take too many time");
 	}
 }
