@@ -151,4 +151,25 @@ public class HeliFlightTests : SceneTest {
 		Assert.True(Find("Truck").GetComponent<AIMain>().isFinnish);
 		Lost("You take too many time");
 	}
+
+	// 42
+	[Fact]
+	public void WrecksCarriedWithTheMagnetToTheYardThenLandingOnThePadWins()
+	{
+		Launch("Mission37");
+		Transform wreck0 = Find("Wreck0").transform, magnet = Find("Magnet").transform;
+		Run(At(0, 10, 60), "frames 3", At(0, 10, 90), "frames 3", At(0, 6.5f, 100), "frames 3");
+		Assert.Equal(2, Config.currentScore);
+		Assert.Equal(magnet, wreck0.parent);	// picked up
+		Run("button Fire1", "frames 2");
+		Assert.NotEqual(magnet, wreck0.parent);	// the second button drops it
+		Run(At(0, 12, 100), "frames 3", At(0, 6.5f, 100), "frames 3", At(50, 8, 0), "frames 3");
+		Assert.True(wreck0.GetComponent<CanMagnet>().isInTrash);
+		Assert.False(Find("EndMission").GetComponent<Clignote>().isWarning);
+		Run(At(10, 6.5f, 100), "frames 3", At(50, 8, 0), "frames 3");
+		Assert.Equal(2f, Config.currentScore2);
+		Assert.True(Find("EndMission").GetComponent<Clignote>().isWarning);
+		Land(0, 0, -20);
+		Won(3);
+	}
 }
