@@ -1,17 +1,18 @@
 /*
  * The herding mission (wolves when opt1 is 1, sheep otherwise), on the object "Mission". The
- * animals (WolfOne) of the mission wait at their checks; whenever the helicopter comes within
- * distScare of one, it is driven on to its next check (GoNextCheck). Each animal out at the end of
- * its route, or killed by the helicopter, calls OneMore (Config.currentScore counts them); a touch
- * calls TouchObject (Config.currentScore2 counts them). With every animal out, the time gives the
- * stars as the slalom does: within star2 and untouched 3, within star2 2, else 1; then the mission
- * is won.
+ * animals (WolfOne) of the mission wait at their checks; one that the helicopter comes within
+ * distAttack of attacks it (Attack), and within distScare it is driven on to its next check
+ * (GoNextCheck). Each animal out at the end of its route, or killed by the helicopter, calls
+ * OneMore (Config.currentScore counts them); a touch calls TouchObject (Config.currentScore2
+ * counts them). With every animal out, the time gives the stars as the slalom does: within star2
+ * and untouched 3, within star2 2, else 1; then the mission is won.
  */
 using UnityEngine;
 
 public class BirdExt : MonoBehaviour {
 
 	public float distScare = 25f;
+	public float distAttack = 40f;
 
 	Write myWrite;
 	ManageMission manageMission;
@@ -58,8 +59,11 @@ public class BirdExt : MonoBehaviour {
 		foreach (WolfOne one in allAnimals) {
 			if (one == null || one.isOut)
 				continue;
-			if (Utils.DistanceFast(myHeli.position, one.transform.position) < distScare) {
+			float dist = Utils.DistanceFast(myHeli.position, one.transform.position);
+			if (dist < distScare) {
 				one.GoNextCheck();
+			} else if (dist < distAttack) {
+				one.Attack();
 			}
 		}
 	}

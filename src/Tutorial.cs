@@ -266,7 +266,7 @@ public class Tutorial : MonoBehaviour
                 }
                 count0 += Time.deltaTime;
                 guiHand.pixelInset = new Rect(myGui.guiRightPad.pixelInset.x + myGui.guiRightPad.pixelInset.width / 2 - handW * 0.5f, myGui.guiRightPad.pixelInset.y + myGui.guiRightPad.pixelInset.height / 2 + Mathf.Sin(count0 * 1.2f) * myGui.guiRightPad.pixelInset.height / 2 - handH, guiHand.pixelInset.width, guiHand.pixelInset.height);
-                if (!Mathf.Approximately(myHeli.forceRight, 0))
+                if (!Mathf.Approximately(myHeli.SpeedForward, 0))
                 {
                     checkControlOK = true;
                 }

@@ -41,6 +41,7 @@ public static partial class Layouts {
 	{
 		Config.AllMissions.RemoveAll(x => x.Id == data.Id);
 		Config.AllMissions.Add(data);
+		Config.currentMISSION = data;	// as the game's launch sets it before the prefab's scripts wake
 		GameObject missions = GameObject.Find("Missions");
 		StartMission s = Add<StartMission>(missions, "Spot" + data.Id);
 		s.ID = data.Id;

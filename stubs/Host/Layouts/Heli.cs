@@ -34,6 +34,7 @@ public static partial class Layouts {
 			go.AddComponent<Rigidbody>();
 			Rocket r = go.AddComponent<Rocket>();
 			r.isTeteChercheuse = true;
+			r.VitesseChercheuseX = r.VitesseChercheuseY = 2;
 			r.rocketExplosion = Resources.Load<GameObject>("heli/Explosion").transform;
 			return go;
 		});
