@@ -1,8 +1,8 @@
 /*
  * A checkpoint ring linked into a chain by nextCheck, colored color1 while active and color2
- * otherwise. Start chooses whom to notify by mission type: CheckMain for type 5, RaceCheckpoint
- * for type 24, both found on the object named "Mission". An active ring entered on layer 8 reports
- * the pass, while layer 11 entries record each AI car.
+ * otherwise. Start chooses whom to notify by mission type: CheckMain for types 5 and 33 (the
+ * helicopter tutorial), RaceCheckpoint for type 24, both found on the object named "Mission". An
+ * active ring entered on layer 8 reports the pass, while layer 11 entries record each AI car.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -52,7 +52,7 @@ public class CheckWarn : MonoBehaviour {
 
 	void Start()
    {
-		if(Config.currentMISSION.Type == 5)
+		if(Config.currentMISSION.Type == 5 || Config.currentMISSION.Type == 33)
 		{
 			myCheckmain = (CheckMain) GameObject.Find("Mission").GetComponent(typeof(CheckMain));
 		}
