@@ -112,7 +112,7 @@ public class HeliCombatTests : SceneTest {
 		Run("frames 150");
 		Assert.True(car.isDead && !tower.isDead);
 		Assert.Equal(1, Config.currentScore);
-		Run("button Fire1", "frames 1");
+		Run("place Player 0 11 0 90", "frames 2", "button Fire1", "frames 1");	// turned to the tower, the car 50 m off the nose
 		Assert.Equal(tower.transform, Object.FindObjectOfType<Rocket>().currentTarget);
 		Run("frames 200");
 		Assert.True(tower.isDead);
