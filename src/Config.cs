@@ -12,7 +12,7 @@ public static class Config {
 	public static ManageMission myMissionManager;
 	public static float StoneDistance;
 	public static float StoneBillboard;
-	public static float ObjectDistance;
+	public static float ObjectDistance = 400f;	// the draw distance of the objects that ManageObject shows
 	public static Toast myToast;
 	public static GUISkin guiskin;
 

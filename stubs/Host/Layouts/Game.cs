@@ -177,7 +177,6 @@ public static partial class Layouts {
 		limit.AddComponent<ManageLimit>().thisGameobject = Obj("LimitEdge", limit);
 
 		// draw distance: markers shown near the camera, a detail group shown near the car
-		Config.ObjectDistance = 400;
 		GameObject objects = Obj("ManageObject");
 		objects.AddComponent<ManageObject>();
 		System.Type[] marks = { typeof(DistanceObject), typeof(DistanceObjectMini), typeof(DistanceObjectTrack), typeof(DistanceObjectMission) };
