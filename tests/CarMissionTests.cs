@@ -40,24 +40,6 @@ public class CarMissionTests : SceneTest {
 			Run(At(t.position.x, t.position.z - 2, t.eulerAngles.y), "frames 1");
 	}
 
-	void Won(int stars)
-	{
-		Run("frames 70");
-		Assert.Equal(Config.stepWinMission, Config.Step);
-		Assert.True(Find("WinUI").activeInHierarchy);
-		Assert.Equal(stars, PlayerPrefs.GetInt("mission_" + Config.currentMISSION.Id));
-		NoErrors();
-	}
-
-	void Lost(string why)
-	{
-		Run("frames 70");
-		Assert.Equal(Config.stepFinFailed, Config.Step);
-		Assert.True(Find("LostUI").activeInHierarchy);
-		Assert.Equal(why, Hud.failedExplication);
-		NoErrors();
-	}
-
 
 	// 33
 	[Fact]

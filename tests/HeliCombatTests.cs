@@ -13,15 +13,6 @@ public class HeliCombatTests : SceneTest {
 		return string.Format(CultureInfo.InvariantCulture, "place Player {0} {1} {2} 0", x, y, z);
 	}
 
-	void Won(int stars)
-	{
-		Run("frames 200");
-		Assert.Equal(Config.stepWinMission, Config.Step);
-		Assert.True(Find("WinUI").activeInHierarchy);
-		Assert.Equal(stars, PlayerPrefs.GetInt("mission_" + Config.currentMISSION.Id));
-		NoErrors();
-	}
-
 	// Runs up to n frames, until all three animals are out.
 	void HerdOut(int n)
 	{

@@ -32,24 +32,6 @@ public class HeliFlightTests : SceneTest {
 		Assert.True(Copter.IsOnGround);
 	}
 
-	void Won(int stars)
-	{
-		Run("frames 200");
-		Assert.Equal(Config.stepWinMission, Config.Step);
-		Assert.True(Find("WinUI").activeInHierarchy);
-		Assert.Equal(stars, PlayerPrefs.GetInt("mission_" + Config.currentMISSION.Id));
-		NoErrors();
-	}
-
-	void Lost(string why)
-	{
-		Run("frames 130");
-		Assert.Equal(Config.stepFinFailed, Config.Step);
-		Assert.True(Find("LostUI").activeInHierarchy);
-		Assert.Equal(why, Camera.main.GetComponent<Write>().failedExplication);
-		NoErrors();
-	}
-
 	// 38
 	[Fact]
 	public void FlightClimbsTurnsStrafesFliesForwardAndLands()

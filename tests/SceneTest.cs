@@ -49,6 +49,26 @@ public abstract class SceneTest : IDisposable {
 		Assert.Equal("", Err.ToString());
 	}
 
+	// A mission run ends won within 200 frames: the win screen, its stars saved, nothing gone wrong.
+	protected void Won(int stars)
+	{
+		Run("frames 200");
+		Assert.Equal(Config.stepWinMission, Config.Step);
+		Assert.True(Find("WinUI").activeInHierarchy);
+		Assert.Equal(stars, PlayerPrefs.GetInt("mission_" + Config.currentMISSION.Id));
+		NoErrors();
+	}
+
+	// A mission run ends lost within 130 frames, for that reason.
+	protected void Lost(string why)
+	{
+		Run("frames 130");
+		Assert.Equal(Config.stepFinFailed, Config.Step);
+		Assert.True(Find("LostUI").activeInHierarchy);
+		Assert.Equal(why, Camera.main.GetComponent<Write>().failedExplication);
+		NoErrors();
+	}
+
 	// Runs host commands, one a line.
 	protected string Run(params string[] lines)
 	{
