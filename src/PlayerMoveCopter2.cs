@@ -5,7 +5,8 @@
  * not running, it lets go of them all. The second button ("Fire1") acts for the mission that
  * registered itself here: RescueHeli drops or winds up the ladder, WreckMain drops the wreck;
  * else a WeaponSystem of the scene fires a rocket. As the car's first throttle does, the first
- * climb turns Config.Step 5 into 1 (the run has begun).
+ * climb turns Config.Step 5 into 1 (the run has begun). A drag started on the centre pad, by the
+ * mouse or a touch, turns the view as InputClavier and InputTactil turn the car's.
  */
 using UnityEngine;
 
@@ -15,9 +16,18 @@ public class PlayerMoveCopter2 : MonoBehaviour {
 	public WreckMain myWreckMain;
 
 	HelicopterController myHeli;
+	GuiPad padCenterPad;
+	CameraMove myCam;
+	bool dragging;
+	Vector2 previous;
 
 	void Awake() {
 		myHeli = GetComponent<HelicopterController>();
+	}
+
+	void Start() {
+		padCenterPad = GameObject.Find("CenterPad").GetComponent<GuiPad>();
+		myCam = Camera.main.GetComponent<CameraMove>();
 	}
 
 	void Update() {
@@ -37,6 +47,26 @@ public class PlayerMoveCopter2 : MonoBehaviour {
 		if (Input.GetButtonDown("Fire1")) {
 			SecondBT();
 		}
+		DragView();
+	}
+
+	// 0.2 degrees a pixel, as on the car; let go, the view eases back behind the helicopter.
+	void DragView() {
+		bool touching = Input.touchCount > 0;
+		Touch touch = touching ? Input.GetTouch(0) : default(Touch);
+		Vector2 at = touching ? touch.position : (Vector2)Input.mousePosition;
+		bool down = touching ? touch.phase == TouchPhase.Began : Input.GetMouseButtonDown(0);
+		bool up = touching ? touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled : Input.GetMouseButtonUp(0);
+		if (down && padCenterPad.touchZone.Contains(at)) {
+			dragging = true;
+			myCam.setResetView(false);
+		} else if (up && dragging) {
+			dragging = false;
+			myCam.setResetView(true);
+		} else if (dragging) {
+			myCam.setRotate(myCam.rotateView + new Vector3(previous.y - at.y, at.x - previous.x, 0) * 0.2f);
+		}
+		previous = at;
 	}
 
 	void SecondBT() {

@@ -32,7 +32,7 @@ public class Write : MonoBehaviour {
 	public Rect labelRectLeft;
 	Rect radarRectTopLeft;
 	public bool hasFailedExplication;
-	public string failedExplication = string.Empty;
+	public string failedExplication { get { return Config.failedExplication; } set { Config.failedExplication = value; } }
 	/// <summary>
 	/// Extra vertical offset added when placing the damage gauge below the mission lines; this
 	/// class only reads it.

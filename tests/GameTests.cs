@@ -298,6 +298,7 @@ public class GameTests : SceneTest {
 		CarControl car = Find("CarControl").GetComponent<CarControl>();
 		Assert.Equal(30f, car.FrontLeftWheel.steerAngle);
 		Assert.Equal(0, car.CurrentGear);
+		Assert.True(car.engineAudio.isPlaying);	// marked play-on-awake: on from the scene's start
 		float pitch = car.engineAudio.pitch;
 		Run("axis Horizontal 0", "frames 400");
 		Assert.True(car.transform.position.z > 550);

@@ -69,7 +69,9 @@ public class HeliCombatTests : SceneTest {
 		Run("mouse 400 240 down", "frames 1", "mouse 400 240 up", "frames 1", "mouse 400 240 down", "frames 1", "mouse 400 240 up", "frames 300");
 		Assert.Equal(2, tuto.Step);
 		Assert.StartsWith("First touch and slide", Hud.InstructionText.text);
-		Until(tuto, 4);	// the look round goes on by itself after 12 s
+		Run("mouse 400 240 down", "frames 1", "mouse 440 250 down", "frames 1", "mouse 440 250 up");	// a drag on the centre pad
+		Assert.InRange(Until(tuto, 3), 0, 100);	// on after 6 s, as the pilot looked round (12 s else)
+		Until(tuto, 4);
 		string[] axes = { "Altitude", "Strafe", "Horizontal", "Vertical" };
 		string[] hints = { "Then use the 'left control'", "Use the 'horizontal left", "Then use the 'horizontal right", "Finaly, use the 'vertical" };
 		for (int i = 0; i < 4; i++) {

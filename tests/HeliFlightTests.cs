@@ -65,8 +65,11 @@ public class HeliFlightTests : SceneTest {
 		Run(At(0, 10, 60), "frames 3", At(0, 11, 90), "frames 3");
 		Assert.Equal(1, Config.currentScore);	// the star on the way
 		Assert.Equal(2, rescue.Step);	// slowed down near the man
-		Run(At(0, 10, 118), "frames 3");
-		Assert.Equal(5, rescue.Step);	// held over the man, the ladder goes down
+		Run(At(-9, 10, 118, 90), "axis Vertical 1");	// flown in from the side at about 7 m/s
+		for (int f = 0; f < 60 && rescue.Step != 5; f++)
+			Run("frames 1");
+		Run("axis Vertical 0");
+		Assert.Equal(5, rescue.Step);	// held over the man (it drifts on a little), the ladder goes down
 		for (int f = 0; f < 3000 && rescue.Step == 5; f++)
 			Run("frames 1");
 		Assert.Equal(10, Object.FindObjectOfType<ManBrain>().stepAnim);	// aboard

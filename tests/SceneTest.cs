@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -65,7 +66,7 @@ public abstract class SceneTest : IDisposable {
 		Run("frames 130");
 		Assert.Equal(Config.stepFinFailed, Config.Step);
 		Assert.True(Find("LostUI").activeInHierarchy);
-		Assert.Equal(why, Camera.main.GetComponent<Write>().failedExplication);
+		Assert.Equal(why, Find("FailedExplication").GetComponent<Text>().text);
 		NoErrors();
 	}
 

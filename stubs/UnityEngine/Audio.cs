@@ -1,5 +1,5 @@
 // Stand-in for Unity's audio (AudioSource, AudioClip, AudioListener, AudioRolloffMode): nothing is heard;
-// a source holds its settings and whether it is playing, and its play position runs with unscaled time.
+// a source holds its settings and whether it is playing (one marked play-on-awake starts as it comes on), and its play position runs with unscaled time.
 namespace UnityEngine
 {
 	public enum AudioRolloffMode { Logarithmic = 0, Linear = 1, Custom = 2 }
@@ -26,6 +26,7 @@ namespace UnityEngine
 		public float minDistance = 1f;
 
 		bool m_playing;
+		internal bool m_on;  // active and enabled when last seen (play-on-awake starts it as it comes on)
 		float m_startTime;   // unscaled time at which the position m_time was reached (or play will start)
 		float m_time;
 

@@ -88,7 +88,7 @@ namespace UnityEngine
 			go.m_components.Add(c);
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb != null && !go.m_isAsset) s_behaviours.Add(mb);
-			if (mb != null) Refresh(mb);
+			if (c is Behaviour) Refresh((Behaviour)c);
 			return c;
 		}
 
@@ -112,6 +112,14 @@ namespace UnityEngine
 		// Brings a script's Awake / OnEnable / OnDisable up to date with its object's state.
 		internal static void Refresh(Behaviour b)
 		{
+			AudioSource source = b as AudioSource;
+			if ((object)source != null && !Building && !source.m_destroyed && !source.m_gameObject.m_isAsset)
+			{
+				// A source marked play-on-awake starts each time it comes on.
+				bool on = source.isActiveAndEnabled;
+				if (on && !source.m_on && source.playOnAwake) source.Play();
+				source.m_on = on;
+			}
 			MonoBehaviour mb = b as MonoBehaviour;
 			if ((object)mb == null || Building || mb.m_destroyed) return;
 			GameObject go = mb.m_gameObject;
@@ -142,7 +150,7 @@ namespace UnityEngine
 		{
 			if (Building || go.m_isAsset || go.m_destroyed) return;
 			foreach (Component c in go.m_components.ToArray())
-				if (c is MonoBehaviour) Refresh((MonoBehaviour)c);
+				if (c is Behaviour) Refresh((Behaviour)c);
 			foreach (Transform child in go.m_transform.m_children.ToArray())
 				RefreshTree(child.m_gameObject);
 		}

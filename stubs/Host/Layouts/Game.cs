@@ -203,7 +203,7 @@ public static partial class Layouts {
 		carControl.GearRatio = new float[] { 4.3f, 2.5f, 1.6f, 1.2f, 0.9f };
 		carControl.lowSpeedSteerAngle = 30;
 		carControl.highSpeedSteerAngle = 10;
-		carControl.engineAudio = Sound(Obj("Engine", cc));
+		carControl.engineAudio = Obj("Engine", cc).AddComponent<AudioSource>();	// marked play-on-awake, as CarControl.Start sets it
 		carControl.wheelSlipAudio = Sound(Obj("WheelSlip", cc));
 
 		// the touch controls and the HUD (the GUI control object the dialogs hide)

@@ -24,7 +24,7 @@ public static partial class Layouts {
 		GameObject camObj = Obj("Main Camera", null, new Vector3(0, 2, -5));
 		camObj.tag = "MainCamera";
 		Camera sceneCam = camObj.AddComponent<Camera>();
-		camObj.AddComponent<AudioSource>();
+		camObj.AddComponent<AudioSource>().playOnAwake = false;	// the music: CamGarage plays it unless it is muted
 		CamGarage cam = camObj.AddComponent<CamGarage>();
 		Add<AudioSource>(null, "ClicButton");
 		Add<EventSystem>(null, "EventSystem");

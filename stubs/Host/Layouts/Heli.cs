@@ -100,6 +100,7 @@ public static partial class Layouts {
 			r.CameraClimbLadder = Obj("CameraClimbLadder", root, new Vector3(12, 4, 110)).transform;
 			ManBrain man = Person("Man", mission, new Vector3(0, 0, 120)).AddComponent<ManBrain>();
 			man.transform.rotation = Quaternion.Euler(0, 180, 0);
+			man.MAXTURN = 90;	// degrees a second at full turn: enough to follow the ladder as the helicopter drifts
 			Box(man.gameObject, new Vector3(1, 2, 1), true).center = new Vector3(0, 1, 0);
 			man.audioDeath = Sound(Obj("AudioDeath", man.gameObject));
 			man.HidePerso = Obj("Perso", man.gameObject);
