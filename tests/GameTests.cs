@@ -251,11 +251,17 @@ public class GameTests : SceneTest {
 	{
 		Drive();
 		TSSimpleCar car = Find("TrafficCar0").GetComponent<TSSimpleCar>();
-		Vector3 p = car.transform.position;
-		Run(At("Player", new Vector3(280, 0.75f, -200), 270), "axis Vertical 1", "frames 240");
+		// followed closely, it drives on its wheels and takes its lane's corner at (400, -200)
+		for (int f = 0; f < 200 && car.transform.position.z > -240; f++)
+			Run(At("Player", car.transform.position + new Vector3(-8, 0.75f, 15)), "frames 10");
+		Assert.False(car.superSimplePhysics);
+		Assert.InRange(car.transform.position.x, 395, 415);
+		Assert.InRange(car.transform.eulerAngles.y, 170, 190);
+		Run(At("Player", car.transform.position + new Vector3(0, 0.75f, -40)), "axis Vertical 1", "frames 240");
 		Assert.True(car.crashed);
 		Assert.True(car.crashedSmokes.gameObject.activeSelf && car.crashedSmokes.GetComponent<AudioSource>().isPlaying);
-		Assert.True(car.transform.position.x > p.x + 20);
+		Run(At("Player", car.transform.position + new Vector3(15, 0.75f, 0)), "axis Vertical 0", "frames 250");
+		Assert.True(car.GetComponent<Rigidbody>().velocity.magnitude < 0.1f);	// the crashed car's brakes stop it
 		Assert.False(Find("TrafficCar1").GetComponent<TSSimpleCar>().crashed);
 		NoErrors();
 	}
@@ -297,11 +303,13 @@ public class GameTests : SceneTest {
 		Drive("axis Vertical 1", "axis Horizontal 1", "frames 30");
 		CarControl car = Find("CarControl").GetComponent<CarControl>();
 		Assert.Equal(30f, car.FrontLeftWheel.steerAngle);
+		Assert.InRange(car.transform.eulerAngles.y, 3, 30);	// turned right
 		Assert.Equal(0, car.CurrentGear);
 		Assert.True(car.engineAudio.isPlaying);	// marked play-on-awake: on from the scene's start
 		float pitch = car.engineAudio.pitch;
 		Run("axis Horizontal 0", "frames 400");
 		Assert.True(car.transform.position.z > 550);
+		Assert.InRange(Vector3.Dot(car.GetComponent<Rigidbody>().velocity, car.transform.right), -0.1f, 0.1f);	// no sideways slide
 		Assert.True(car.CurrentGear >= 1);
 		Assert.True(car.engineAudio.pitch > pitch);
 		NoErrors();

@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics, plain: Rigidbody moves by velocity / forces / drag at each fixed step
 // (no gravity, no collision response); colliders have world bounds (axis-aligned boxes) whose overlaps
-// send OnTrigger* / OnCollision*; Physics.Raycast hits those bounds; WheelCollider holds its values (its motor torque drives).
+// send OnTrigger* / OnCollision*; Physics.Raycast hits those bounds; a grounded WheelCollider drives, brakes and grips at its contact point.
 using System;
 using System.Collections.Generic;
 
@@ -263,8 +263,20 @@ namespace UnityEngine
 				m_hit.point = rh.point;
 				m_hit.normal = rh.normal;
 				m_hit.sidewaysSlip = Vector3.Dot(v, side);
-				m_rpm = Vector3.Dot(v, fwd) / (2f * Mathf.PI * radius) * 60f;
-				if ((object)body != null) body.AddForce(fwd * (motorTorque / radius));
+				float speed = Vector3.Dot(v, fwd);
+				m_rpm = speed / (2f * Mathf.PI * radius) * 60f;
+				if ((object)body != null)
+				{
+					// The body's weight, shared by its wheels, is what a tyre can hold on with (friction 1, g 9.81):
+					// the motor pushes, the brake slows up to a stop, grip takes away part of the sideways slide.
+					float load = body.mass / Mathf.Max(1, body.GetComponentsInChildren<WheelCollider>().Length);
+					float brake = Mathf.Min(brakeTorque / radius, Mathf.Abs(speed) * load / dt);
+					float grip = Mathf.Clamp(-m_hit.sidewaysSlip * 0.5f * load / dt, -load * 9.81f, load * 9.81f);
+					Vector3 force = fwd * (motorTorque / radius - Mathf.Sign(speed) * brake) + side * grip;
+					body.AddForce(force);
+					// Pushed at the contact point; the suspension keeps the body level, so only the turn about the wheel's up is kept.
+					body.AddTorque(t.up * Vector3.Dot(Vector3.Cross(rh.point - body.worldCenterOfMass, force), t.up));
+				}
 			}
 		}
 	}

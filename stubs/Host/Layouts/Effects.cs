@@ -46,7 +46,7 @@ public static partial class Layouts {
 			WheelCollider wc = Add<WheelCollider>(kart, wheels[i] + "Collider");
 			wc.transform.localPosition = new Vector3(0, 0, i == 0 ? -1 : 1);
 			wc.radius = 0.4f;
-			wc.motorTorque = i == 0 ? 200 : 0;
+			wc.motorTorque = i == 0 ? 600 : 0;
 			wc.steerAngle = i == 0 ? 0 : 45;
 			WheelAlignment wa = Obj(wheels[i] + "Wheel", kart).AddComponent<WheelAlignment>();
 			wa.CorrespondingCollider = wc;

@@ -126,7 +126,7 @@ public static partial class Layouts {
 			car.tag = "TrafficCar";
 			car.layer = 9;
 			Box(car, new Vector3(1.8f, 1.4f, 4.2f)).center = new Vector3(0, 0.75f, 0);
-			car.AddComponent<Rigidbody>();
+			car.AddComponent<Rigidbody>().mass = 1200;
 			car.AddComponent<AudioSource>();
 			TSNavigation nav = car.AddComponent<TSNavigation>();
 			nav.points = new Transform[4];
@@ -136,6 +136,14 @@ public static partial class Layouts {
 			TSSimpleCar sc = car.AddComponent<TSSimpleCar>();
 			sc.carCanCrash = true;
 			sc.RealCar = Obj("Real", car);
+			// the real car's wheels: the front ones steer, the back ones drive, all brake
+			WheelCollider[] carWheels = new WheelCollider[4];
+			for (int j = 0; j < 4; j++) {
+				carWheels[j] = Obj("Wheel" + j, sc.RealCar, new Vector3(j % 2 == 0 ? -0.8f : 0.8f, 0.35f, j < 2 ? 1.4f : -1.4f)).AddComponent<WheelCollider>();
+				carWheels[j].radius = 0.35f;
+			}
+			sc.FrontWheels = new WheelCollider[] { carWheels[0], carWheels[1] };
+			sc.BackWheels = new WheelCollider[] { carWheels[2], carWheels[3] };
 			sc.ImposterCar = Obj("Imposter", car);
 			sc.crashedSmokes = Add<ParticleSystem>(car, "CrashSmoke");
 			Sound(sc.crashedSmokes.gameObject);
