@@ -203,7 +203,8 @@ public class AICarController : MonoBehaviour
 			}
 		
 		
-		}
+		} else
+			countArreter = 0f;
 
 		Navigation();
 
@@ -437,6 +438,8 @@ public class AICarController : MonoBehaviour
 			
                 resetTime += Time.deltaTime;
         }
+        else if (carController.direction == 1)
+            resetTime = 0f;
 
         if (resetTime >= 2f && carController.direction == 1)
         {
@@ -468,7 +471,7 @@ public class AICarController : MonoBehaviour
 
         Vector3 rayDirection = transform.TransformDirection(new Vector3(0f, 0f, 1));
 
-        Vector3 frontBumperPos = new Vector3(transform.localPosition.x, carController.FrontWheels[0].transform.position.y + .8f, transform.localPosition.z);
+        Vector3 frontBumperPos = new Vector3(transform.position.x, carController.FrontWheels[0].transform.position.y + .8f, transform.position.z);
 
         Debug.DrawRay(frontBumperPos, Quaternion.AngleAxis(25, transform.up) * rayDirection * wideRayLength, Color.white);
         Debug.DrawRay(frontBumperPos, Quaternion.AngleAxis(-25, transform.up) * rayDirection * wideRayLength, Color.white);
@@ -623,7 +626,7 @@ public class AICarController : MonoBehaviour
 			} else if (carController.steerInput > 0) {
 			
 				carController.steerInput -= Time.deltaTime * SteerATT;
-				if (carController.steerInput < steerInput)
+				if (carController.steerInput < 0)
 					carController.steerInput = 0f;
 			
 			}

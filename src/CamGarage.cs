@@ -57,6 +57,7 @@ public class CamGarage : MonoBehaviour {
 	double TimeLeft;
 	bool CalculUnlockTime = false;
 	float tmpCountSec;
+	Texture2D loadedTexture;	// the car texture last read from disk, freed when another is read
 
 	public Material[] MatTransparent;
 
@@ -118,10 +119,10 @@ public class CamGarage : MonoBehaviour {
 
 
 		string secfirstlaunch = PlayerPrefs.GetString("secfirstlaunch","0");
-		TimeFirstLaunch = double.Parse(secfirstlaunch);
+		TimeFirstLaunch = double.Parse(secfirstlaunch, System.Globalization.CultureInfo.InvariantCulture);
 		if (TimeFirstLaunch == 0) {
 			TimeFirstLaunch = (System.DateTime.UtcNow - new System.DateTime(2010, 1, 1)).TotalSeconds;
-			PlayerPrefs.SetString("secfirstlaunch", TimeFirstLaunch + "");
+			PlayerPrefs.SetString("secfirstlaunch", TimeFirstLaunch.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			PlayerPrefs.Save ();
 		}
 
@@ -284,8 +285,10 @@ public class CamGarage : MonoBehaviour {
 		if(CalculUnlockTime){
 			tmpCountSec += Time.deltaTime;
 			if(tmpCountSec >=1f){
-				tmpCountSec = 1f -tmpCountSec;
+				tmpCountSec -= 1f;
 				TimeLeft -=1f;
+				if(TimeLeft <= 0)
+					updateCarInfo();
 			}
 			System.TimeSpan timeu = System.TimeSpan.FromSeconds(TimeLeft);
 			txtTimeUnlock.text = string.Format("{0}h {1:D2}m {2:D2}s", (int)timeu.TotalHours, (int)timeu.Minutes, (int)timeu.Seconds);
@@ -779,7 +782,8 @@ public class CamGarage : MonoBehaviour {
 			tempTexture.LoadImage(imgToLoad);
 			tempTexture.Compress(false);
 			tempTexture.Apply();
-			infoCar.BodyRenderer.materials[infoCar.matIndex].mainTexture = tempTexture;
+			if (loadedTexture != null) Destroy(loadedTexture);
+			infoCar.BodyRenderer.materials[infoCar.matIndex].mainTexture = loadedTexture = tempTexture;
 			if(Config.DEBUG)
 				Debug.Log("Load texture from Disk");
 		}else{

@@ -154,7 +154,7 @@ public void SetMainTexture()
 		// When FailedWater has switched gravity off, this weak downward acceleration makes the car
 		// sink slowly against drag 5.
 		if (!thisRigidbody.useGravity)
-			thisRigidbody.AddForce(Vector3.down*1f, ForceMode.Acceleration);
+			thisRigidbody.AddForce(Vector3.down*1f*Time.deltaTime, ForceMode.VelocityChange);
 
 
 
@@ -255,6 +255,7 @@ public void SetMainTexture()
 		}
 
 		driftPoint = 0;
+		delayDrift = 0;
 		driftManager.UpdatePoint(0);
 		driftFactor = 0;
 		driftManager.UpdateFactor(0);

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using System.Globalization;
 
 public class DailyReward : MonoBehaviour {
 
@@ -48,9 +49,7 @@ public class DailyReward : MonoBehaviour {
 		
 		signNum = PlayerPrefs.GetInt(SignNumPrefs, 0);
 		
-		lastDay = DateTime.Parse(PlayerPrefs.GetString(SignDataPrefs, DateTime.MinValue.ToString()));
-
-		IsGets ();
+		lastDay = DateTime.Parse(PlayerPrefs.GetString(SignDataPrefs, DateTime.MinValue.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 
 		if (IsOneDay ())
 		{
@@ -70,6 +69,7 @@ public class DailyReward : MonoBehaviour {
             GameObject.Find("Panel").transform.GetChild(8).gameObject.SetActive(false);
         }
 
+		IsGets ();
 	}
 
 
@@ -142,7 +142,7 @@ public class DailyReward : MonoBehaviour {
 		
 		lastDay = today;
 
-        PlayerPrefs.SetString(SignDataPrefs, today.ToString());
+        PlayerPrefs.SetString(SignDataPrefs, today.ToString(CultureInfo.InvariantCulture));
         PlayerPrefs.SetInt(SignNumPrefs, signNum);
 
         GameObject.Find("Panel").transform.GetChild(8).gameObject.SetActive(false);

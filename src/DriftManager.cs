@@ -73,7 +73,7 @@ public class DriftManager : MonoBehaviour {
                 }
 
             }else if(StepDrawCoins == 2) {
-                if(lastCoins < (float)Config.COINS) {
+                if(lastCoins <= (float)Config.COINS) {
                     // Progress grows 1.8 per second, so counting lasts about 0.56 seconds; from
                     // 1000 to 1123 at progress 0.5 it shows 1061.
                     lastCoinsCount += Time.deltaTime * 1.8f;

@@ -14,7 +14,7 @@ public class Red_UVScroller_refr : MonoBehaviour {
 	private float timeWentY = 0;
 	public Renderer rend;
 
-	public virtual void  Start (){
+	public virtual void  Awake (){
 		rend = GetComponent<Renderer>();
 	}
 

@@ -315,10 +315,14 @@ public class TSSimpleCar : MonoBehaviour
 	{
 		RealCar.SetActive(yes);
 		ImposterCar.SetActive(!yes);
-		// Going real keeps the imposter velocity, including its vertical ground-following part;
-		// going imposter keeps only its magnitude, because heading then comes from the transform.
+		// Going real keeps the imposter velocity, including its vertical ground-following part,
+		// once the body is no longer kinematic; going imposter keeps only its magnitude, because
+		// heading then comes from the transform.
 		if(yes)
+		{
+			body.isKinematic = false;
 			body.velocity = currentSpeed_imposter;
+		}
 		else
 			vitesseXZ_imposter = body.velocity.magnitude;
 		

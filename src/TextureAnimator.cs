@@ -30,7 +30,7 @@ public class TextureAnimator : MonoBehaviour
             frameCounter = 0;
         }
 
-        curPos.x = curPos.x + Time.deltaTime * Speed.x;
+        curPos.x = curPos.x + Time.deltaTime * Speed.x * Mathf.Max(1, frameSkip);
         if (curPos.x > 1)
         {
             curPos.x = 0;

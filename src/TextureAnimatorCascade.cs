@@ -30,7 +30,7 @@ public class TextureAnimatorCascade : MonoBehaviour
             frameCounter = 0;
         }
 
-        curPos.y = curPos.y + Time.deltaTime * Speed.x;
+        curPos.y = curPos.y + Time.deltaTime * Speed.x * Mathf.Max(1, frameSkip);
         if (curPos.y > 1)
         {
             curPos.y = 0;

@@ -32,14 +32,14 @@ public class TextureAnimatorLac : MonoBehaviour
 			frameCounter = 0;
 		}
 		
-		curCount.x = curCount.x + Time.deltaTime * Speed.x;
+		curCount.x = curCount.x + Time.deltaTime * Speed.x * Mathf.Max(1, frameSkip);
 		
 		if (curCount.x > Config.TwoPi)
 		{
 			curCount.x = 0;
 		}
 		
-		curCount.y = curCount.y + Time.deltaTime * Speed.y;
+		curCount.y = curCount.y + Time.deltaTime * Speed.y * Mathf.Max(1, frameSkip);
 		
 		if (curCount.y > Config.TwoPi)
 		{

@@ -46,6 +46,9 @@ public class TexturePainter : MonoBehaviour
 	private bool saving = false;
 	public bool isPainting;
 
+	//Texture made by the last save, freed by the next one
+	private Texture2D lastSavedTexture;
+
 	private int nbBrushFromLastClick = 0;
 
 	private List<SaveBrushAndNb> allBrushes = new List<SaveBrushAndNb>();
@@ -256,7 +259,8 @@ public class TexturePainter : MonoBehaviour
 		RenderTexture.active = null;
 
 		//Apply saved texture
-		baseMaterial.mainTexture = savedTexture;
+		if (lastSavedTexture != null) Destroy(lastSavedTexture);
+		baseMaterial.mainTexture = lastSavedTexture = savedTexture;
 
         ClearBrushes();
         if (SaveOnHDD) SaveTextureToFile(savedTexture);

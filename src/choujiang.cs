@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -34,7 +35,7 @@ public class choujiang : MonoBehaviour
     {
         tod = DateTime.Now;
 
-        last = DateTime.Parse(PlayerPrefs.GetString(SignD, DateTime.MinValue.ToString()));
+        last = DateTime.Parse(PlayerPrefs.GetString(SignD, DateTime.MinValue.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
         targetDir = new Vector3(0, 1, 0);
     }
 
@@ -43,7 +44,7 @@ public class choujiang : MonoBehaviour
     {
         tod = DateTime.Now;
 
-        last = DateTime.Parse(PlayerPrefs.GetString(SignD, DateTime.MinValue.ToString()));
+        last = DateTime.Parse(PlayerPrefs.GetString(SignD, DateTime.MinValue.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 
         if (isMoving)//指示物体是否在移动。如果是真，则物体正在移动，如果是假，则物体不在移动。
         {
@@ -139,7 +140,7 @@ public class choujiang : MonoBehaviour
 
     public void Raward()
     {
-        PlayerPrefs.SetString(SignD, tod.ToString());
+        PlayerPrefs.SetString(SignD, tod.ToString(CultureInfo.InvariantCulture));
 
 
         switch (ipanduan)

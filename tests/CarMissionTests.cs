@@ -109,6 +109,40 @@ public class CarMissionTests : SceneTest {
 		Lost("You lost the race");
 	}
 
+	[Fact]
+	public void RaceAICarsStoppedBrieflyGoOnWithoutReversingOrCrashing()
+	{
+		Launch(24);
+		Run("frames 200");
+		AICarController ai = Find("Racer0").GetComponent<AICarController>();
+		// seven holds of 1.5 s, over 9 s in all, each followed by driving on
+		for (int k = 0; k < 7; k++) {
+			Transform t = ai.transform;
+			string at = string.Format(CultureInfo.InvariantCulture, "place Racer0 {0} {1} {2} {3}", t.position.x, t.position.y, t.position.z, t.eulerAngles.y);
+			for (int f = 0; f < 90; f++)
+				Run(at, "frames 1");
+			Assert.Equal(1, ai.GetComponent<SimpleCarPhysic>().direction);
+			Run("frames 90");
+		}
+		Assert.False(ai.IsCrashed);
+	}
+
+	[Fact]
+	public void RaceAICarsSeeAWallAheadWhereverTheMissionIsPlaced()
+	{
+		Host.Start("Mission24");
+		Transform root = Find("M124-prefab").transform;
+		root.position = new Vector3(300, 0, 0);
+		foreach (Transform c in root)
+			c.position -= root.position;
+		new GameObject("Wall").AddComponent<BoxCollider>().size = new Vector3(4, 4, 1);
+		Run("place Wall 0 2 5", "frames 30", "click CloseMissions", "axis Vertical 1", "frames 1", "axis Vertical 0");
+		AICarController ai = Find("Racer1").GetComponent<AICarController>();
+		for (int f = 0; f < 60 && !ai.ignoreWaypointNow; f++)
+			Run("frames 1");
+		Assert.True(ai.ignoreWaypointNow);
+	}
+
 	// 35
 	[Fact]
 	public void ChaseStayingInContactArrestsTheCar()

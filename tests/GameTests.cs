@@ -251,13 +251,20 @@ public class GameTests : SceneTest {
 	{
 		Drive();
 		TSSimpleCar car = Find("TrafficCar0").GetComponent<TSSimpleCar>();
+		// come near, it goes real with the speed it had as an imposter
+		Run(At("Player", car.transform.position + new Vector3(-8, 0.75f, 15)));
+		for (int f = 0; f < 100 && car.superSimplePhysics; f++)
+			Run("frames 1");
+		Assert.True(car.GetComponent<Rigidbody>().velocity.magnitude > 4);
 		// followed closely, it drives on its wheels and takes its lane's corner at (400, -200)
 		for (int f = 0; f < 200 && car.transform.position.z > -240; f++)
 			Run(At("Player", car.transform.position + new Vector3(-8, 0.75f, 15)), "frames 10");
 		Assert.False(car.superSimplePhysics);
 		Assert.InRange(car.transform.position.x, 395, 415);
 		Assert.InRange(car.transform.eulerAngles.y, 170, 190);
-		Run(At("Player", car.transform.position + new Vector3(0, 0.75f, -40)), "axis Vertical 1", "frames 240");
+		Run(At("Player", car.transform.position + new Vector3(0, 0.75f, -40)), "axis Vertical 1");
+		for (int f = 0; f < 240 && !car.crashed; f++)
+			Run("frames 1");
 		Assert.True(car.crashed);
 		Assert.True(car.crashedSmokes.gameObject.activeSelf && car.crashedSmokes.GetComponent<AudioSource>().isPlaying);
 		Run(At("Player", car.transform.position + new Vector3(15, 0.75f, 0)), "axis Vertical 0", "frames 250");

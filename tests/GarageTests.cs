@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -76,7 +77,7 @@ public class GarageTests : SceneTest {
 	public void WaitingDaysCarUnlocksOnceOldEnoughElseCountsDown(int daysAgo, bool unlocked, string shown)
 	{
 		double now = (DateTime.UtcNow - new DateTime(2010, 1, 1)).TotalSeconds;
-		PlayerPrefs.SetString("secfirstlaunch", (now - daysAgo * 86400 - 0.5) + "");
+		PlayerPrefs.SetString("secfirstlaunch", (now - daysAgo * 86400 - 0.5).ToString(CultureInfo.InvariantCulture));
 		StartGarage();
 		Run("click NextBT", "frames 30", "click NextBT", "frames 30", "click NextBT", "frames 30");
 		Assert.Equal(unlocked ? 4 : 1, Config.CAR);
@@ -86,6 +87,21 @@ public class GarageTests : SceneTest {
 			Run("frames 130");
 			Assert.Equal("47h 59m 57s", Text("TimeLeft"));
 			Assert.False(Find("ViewTireBT").GetComponent<Button>().interactable);
+		}
+	}
+
+	[Fact]
+	public void WaitingDaysCountFromTheFirstLaunchEvenWhenTheDeviceLanguageChanges()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try {
+			StartGarage();
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			Run("load Garage", "frames 10", "click NextBT", "frames 30", "click NextBT", "frames 30", "click NextBT", "frames 30");
+			Assert.StartsWith("71h 59m", Text("TimeLeft"));
+		} finally {
+			CultureInfo.CurrentCulture = culture;
 		}
 	}
 
@@ -156,6 +172,10 @@ public class GarageTests : SceneTest {
 		Run("click SaveBT", "frames 1");
 		Assert.Equal(0, brushes.childCount);
 		Assert.True(File.Exists(Path.Combine(Dir, "car1.jpg")));
+		Material canvasBase = Find("TexturePainter").GetComponent<TexturePainter>().baseMaterial;
+		Texture saved = canvasBase.mainTexture;
+		Run("mouse 400 240 down", "frames 3", "mouse 400 240 up", "frames 1", "click SaveBT", "frames 1");
+		Assert.True(saved == null && canvasBase.mainTexture != null);	// the second save frees the first one's texture
 		Run("click BackBT", "frames 2");
 		Assert.Equal(512, Car(1).BodyRenderer.materials[1].mainTexture.width);
 		Run("click BackBT", "frames 2", "load Game", "frames 2");

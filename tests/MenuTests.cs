@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -11,7 +13,7 @@ public class MenuTests : SceneTest {
 
 	static string Yesterday()
 	{
-		return DateTime.Now.AddDays(-1).ToString();
+		return DateTime.Now.AddDays(-1).ToString(CultureInfo.InvariantCulture);
 	}
 
 	[Fact]
@@ -29,14 +31,23 @@ public class MenuTests : SceneTest {
 	}
 
 	[Fact]
-	public void DailyClaimAddsTheDaysCoinsOnce()
+	public void DailyClaimAddsTheDaysCoinsOnceEvenWhenTheDeviceLanguageChanges()
 	{
-		Host.Start("Menu");
-		Run("click DailyRewardBtn", "frames 1", "click Sign");
-		Assert.Equal(100, PlayerPrefs.GetInt("coins"));
-		Assert.True(Find("DailyReward/Got1").activeSelf);
-		Assert.Contains("can't press Sign", Run("click Sign", "load Menu", "click DailyRewardBtn", "frames 1", "click Sign"));
-		Assert.Equal(100, Config.COINS);
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("en-US");
+		try {
+			Host.Start("Menu");
+			Run("click DailyRewardBtn", "frames 1", "click Sign");
+			Assert.Equal(100, PlayerPrefs.GetInt("coins"));
+			Assert.True(Find("DailyReward/Got1").activeSelf);
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			Assert.Contains("can't press Sign", Run("click Sign", "load Menu", "click DailyRewardBtn", "frames 1", "click Sign"));
+			Assert.Equal(100, Config.COINS);
+			Assert.True(Find("DailyReward/Got1").activeSelf);
+			NoErrors();
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Theory]
@@ -50,6 +61,7 @@ public class MenuTests : SceneTest {
 		Run("click DailyRewardBtn", "frames 1", "click Sign");
 		Assert.Equal(coins, PlayerPrefs.GetInt("coins"));
 		Assert.Equal(signNum, PlayerPrefs.GetInt("SignNum"));
+		Assert.Equal(signNum, Enumerable.Range(1, 7).Count(i => Find("DailyReward/Got" + i).activeSelf));	// a new week's marks start empty
 	}
 
 	[Fact]

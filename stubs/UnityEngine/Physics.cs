@@ -45,8 +45,9 @@ namespace UnityEngine
 		public RigidbodyConstraints constraints;
 		public Vector3 centerOfMass = Vector3.zero;
 
-		public Vector3 velocity { get { return m_velocity; } set { m_velocity = value; } }
-		public Vector3 angularVelocity { get { return m_angularVelocity; } set { m_angularVelocity = value; } }
+		// As in PhysX, a kinematic body ignores velocities set on it.
+		public Vector3 velocity { get { return m_velocity; } set { if (!isKinematic) m_velocity = value; } }
+		public Vector3 angularVelocity { get { return m_angularVelocity; } set { if (!isKinematic) m_angularVelocity = value; } }
 		public bool freezeRotation
 		{
 			get { return (constraints & RigidbodyConstraints.FreezeRotation) == RigidbodyConstraints.FreezeRotation; }
