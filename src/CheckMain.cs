@@ -86,10 +86,7 @@ public class CheckMain : MonoBehaviour {
 
     void Update()
     {
-        if (!isCheckpointMainMission)
-            return;
-
-        if (Config.Step == 1 && !isFinnished)
+        if (isCheckpointMainMission && Config.Step == 1 && !isFinnished)
         {
             mytime += Time.deltaTime;
             // Republished every frame with one decimal, so 12.34 s shows as "12.3".

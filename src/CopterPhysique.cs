@@ -168,7 +168,7 @@ public class CopterPhysique : MonoBehaviour {
 	}
 
 	private bool isHorizontale(Vector3 normal){
-		if(normal.y > 0.95f && normal.x < 0.05f && normal.z < 0.05f)
+		if(normal.y > 0.95f && Mathf.Abs(normal.x) < 0.05f && Mathf.Abs(normal.z) < 0.05f)
 		{
 			return true;
 		}

@@ -51,13 +51,14 @@ public class RescueMain : MonoBehaviour {
 			float dis=Vector2.Distance(new Vector2(Beacon.position.x,Beacon.position.z),new Vector2(myPlayer.transform.position.x,myPlayer.transform.position.z));
 			Config.currentScore=Mathf.RoundToInt(dis/1.8f);
 			// Arrival needs both a speed under 10 and a ground distance under 30.
-			if(myPlayer.Speed<10 && dis<30){
+			if(!isFinnished && myPlayer.Speed<10 && dis<30){
 				missionOK();
 			}
 		}
 	}
 
 	void missionFailed(){
+		isFinnished=true;
 		myWrite.hasFailedExplication=true;
 		myWrite.failedExplication="It is too late...";
 		manageMission.LostMission();

@@ -171,6 +171,7 @@ public class TrackMain : MonoBehaviour
                 else if (currentLap < NbLap)
                 {
                     goalNode = firstNode;
+                    GetGoalNodeRadar();
                     currentLap++;
                     RefreshLedSign();
                     driftManager.UpdateRaceLap(currentLap, NbLap);

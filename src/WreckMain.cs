@@ -77,6 +77,7 @@ public class WreckMain : MonoBehaviour {
 	}
 	
 	public void missionPREOK() {
+		ExitSlowMode();
 		isFinnished=true;
 		myWrite.ecrireTopLeft("Good Job ! Land on the pad",2,true);
 		myBeacon.SetActive(false);

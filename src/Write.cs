@@ -221,6 +221,8 @@ public class Write : MonoBehaviour {
 		ecrireLimit(false, string.Empty);
 
 		radarAlert = false;
+		activeAlert = false;
+		beginCountAlert = 0f;
 
 		InstructionEnd();
 	}
@@ -773,6 +775,7 @@ public class Write : MonoBehaviour {
 	//Fin message d'instruction
 	public void InstructionEnd() {
 		isInstruction = false;
+		audioTypeWriter.Stop();
 		InstructionCanvas.SetActive(false);
 	}
 

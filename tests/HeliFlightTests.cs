@@ -142,6 +142,7 @@ public class HeliFlightTests : SceneTest {
 	public void WrecksCarriedWithTheMagnetToTheYardThenLandingOnThePadWins()
 	{
 		Launch("Mission37");
+		float maxSpeed = Copter.FORWARD_MAXSPEED;
 		Transform wreck0 = Find("Wreck0").transform, magnet = Find("Magnet").transform;
 		Run(At(0, 10, 60), "frames 3", At(0, 10, 90), "frames 3", At(0, 6.5f, 100), "frames 3");
 		Assert.Equal(2, Config.currentScore);
@@ -155,6 +156,7 @@ public class HeliFlightTests : SceneTest {
 		Assert.Equal(2f, Config.currentScore2);
 		Assert.True(Find("EndMission").GetComponent<Clignote>().isWarning);
 		Land(0, 0, -20);
+		Assert.Equal(maxSpeed, Copter.FORWARD_MAXSPEED);	// out of the yard's slow zone
 		Won(3);
 	}
 }
