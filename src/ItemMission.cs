@@ -27,7 +27,7 @@ public class ItemMission : MonoBehaviour
 	public int initMissionId;
 	public int spotId;
 
-	void Start ()
+	void start ()
 	{
 		mission = MissionsGui.instance.Missions;
 		if (mission == 1) {
