@@ -119,10 +119,10 @@ public class CamGarage : MonoBehaviour {
 
 
 		string secfirstlaunch = PlayerPrefs.GetString("secfirstlaunch","0");
-		TimeFirstLaunch = double.Parse(secfirstlaunch, System.Globalization.CultureInfo.InvariantCulture);
+		TimeFirstLaunch = double.Parse(secfirstlaunch);
 		if (TimeFirstLaunch == 0) {
 			TimeFirstLaunch = (System.DateTime.UtcNow - new System.DateTime(2010, 1, 1)).TotalSeconds;
-			PlayerPrefs.SetString("secfirstlaunch", TimeFirstLaunch.ToString(System.Globalization.CultureInfo.InvariantCulture));
+			PlayerPrefs.SetString("secfirstlaunch", TimeFirstLaunch + "");
 			PlayerPrefs.Save ();
 		}
 

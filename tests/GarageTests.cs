@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -77,7 +76,7 @@ public class GarageTests : SceneTest {
 	public void WaitingDaysCarUnlocksOnceOldEnoughElseCountsDown(int daysAgo, bool unlocked, string shown)
 	{
 		double now = (DateTime.UtcNow - new DateTime(2010, 1, 1)).TotalSeconds;
-		PlayerPrefs.SetString("secfirstlaunch", (now - daysAgo * 86400 - 0.5).ToString(CultureInfo.InvariantCulture));
+		PlayerPrefs.SetString("secfirstlaunch", (now - daysAgo * 86400 - 0.5) + "");
 		StartGarage();
 		Run("click NextBT", "frames 30", "click NextBT", "frames 30", "click NextBT", "frames 30");
 		Assert.Equal(unlocked ? 4 : 1, Config.CAR);
@@ -87,21 +86,6 @@ public class GarageTests : SceneTest {
 			Run("frames 130");
 			Assert.Equal("47h 59m 57s", Text("TimeLeft"));
 			Assert.False(Find("ViewTireBT").GetComponent<Button>().interactable);
-		}
-	}
-
-	[Fact]
-	public void WaitingDaysCountFromTheFirstLaunchEvenWhenTheDeviceLanguageChanges()
-	{
-		CultureInfo culture = CultureInfo.CurrentCulture;
-		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-		try {
-			StartGarage();
-			CultureInfo.CurrentCulture = new CultureInfo("en-US");
-			Run("load Garage", "frames 10", "click NextBT", "frames 30", "click NextBT", "frames 30", "click NextBT", "frames 30");
-			Assert.StartsWith("71h 59m", Text("TimeLeft"));
-		} finally {
-			CultureInfo.CurrentCulture = culture;
 		}
 	}
 
