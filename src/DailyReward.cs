@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using System.Globalization;
 
 public class DailyReward : MonoBehaviour {
 
@@ -49,7 +48,7 @@ public class DailyReward : MonoBehaviour {
 		
 		signNum = PlayerPrefs.GetInt(SignNumPrefs, 0);
 		
-		lastDay = DateTime.Parse(PlayerPrefs.GetString(SignDataPrefs, DateTime.MinValue.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
+		lastDay = Utils.ParseDay(PlayerPrefs.GetString(SignDataPrefs, DateTime.MinValue.ToString()));
 
 		if (IsOneDay ())
 		{
@@ -142,7 +141,7 @@ public class DailyReward : MonoBehaviour {
 		
 		lastDay = today;
 
-        PlayerPrefs.SetString(SignDataPrefs, today.ToString(CultureInfo.InvariantCulture));
+        PlayerPrefs.SetString(SignDataPrefs, today.ToString("o"));
         PlayerPrefs.SetInt(SignNumPrefs, signNum);
 
         GameObject.Find("Panel").transform.GetChild(8).gameObject.SetActive(false);

@@ -1,6 +1,6 @@
 /*
  * Small helpers shared by the scripts: distances, angles, random picks, number and time
- * formatting, colours, and switching a particle system's emission.
+ * formatting, colours, switching a particle system's emission, and reading a saved day.
  */
 using System.Globalization;
 using UnityEngine;
@@ -101,6 +101,14 @@ public static class Utils {
 		case 3: return nb + "rd";
 		}
 		return nb + "th";
+	}
+
+	// A day saved in the round-trip form ("o") reads back under any device language; an older save,
+	// in the device's own format, reads as it was written.
+	public static System.DateTime ParseDay(string s)
+	{
+		System.DateTime day;
+		return System.DateTime.TryParseExact(s, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out day) ? day : System.DateTime.Parse(s);
 	}
 
 	public static void EnableEmission(this ParticleSystem particles, bool enabled)

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -35,7 +34,7 @@ public class choujiang : MonoBehaviour
     {
         tod = DateTime.Now;
 
-        last = DateTime.Parse(PlayerPrefs.GetString(SignD, DateTime.MinValue.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
+        last = Utils.ParseDay(PlayerPrefs.GetString(SignD, DateTime.MinValue.ToString()));
         targetDir = new Vector3(0, 1, 0);
     }
 
@@ -44,7 +43,7 @@ public class choujiang : MonoBehaviour
     {
         tod = DateTime.Now;
 
-        last = DateTime.Parse(PlayerPrefs.GetString(SignD, DateTime.MinValue.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
+        last = Utils.ParseDay(PlayerPrefs.GetString(SignD, DateTime.MinValue.ToString()));
 
         if (isMoving)//指示物体是否在移动。如果是真，则物体正在移动，如果是假，则物体不在移动。
         {
@@ -140,7 +139,7 @@ public class choujiang : MonoBehaviour
 
     public void Raward()
     {
-        PlayerPrefs.SetString(SignD, tod.ToString(CultureInfo.InvariantCulture));
+        PlayerPrefs.SetString(SignD, tod.ToString("o"));
 
 
         switch (ipanduan)

@@ -13,7 +13,7 @@ public class MenuTests : SceneTest {
 
 	static string Yesterday()
 	{
-		return DateTime.Now.AddDays(-1).ToString(CultureInfo.InvariantCulture);
+		return DateTime.Now.AddDays(-1).ToString();
 	}
 
 	[Fact]
