@@ -119,10 +119,12 @@ public class CamGarage : MonoBehaviour {
 
 
 		string secfirstlaunch = PlayerPrefs.GetString("secfirstlaunch","0");
-		TimeFirstLaunch = double.Parse(secfirstlaunch);
+		// saved in the invariant form; an older save in the device's own format reads as before
+		if (!double.TryParse(secfirstlaunch, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out TimeFirstLaunch))
+			TimeFirstLaunch = double.Parse(secfirstlaunch);
 		if (TimeFirstLaunch == 0) {
 			TimeFirstLaunch = (System.DateTime.UtcNow - new System.DateTime(2010, 1, 1)).TotalSeconds;
-			PlayerPrefs.SetString("secfirstlaunch", TimeFirstLaunch + "");
+			PlayerPrefs.SetString("secfirstlaunch", TimeFirstLaunch.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			PlayerPrefs.Save ();
 		}
 

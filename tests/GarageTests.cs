@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -86,6 +87,21 @@ public class GarageTests : SceneTest {
 			Run("frames 130");
 			Assert.Equal("47h 59m 57s", Text("TimeLeft"));
 			Assert.False(Find("ViewTireBT").GetComponent<Button>().interactable);
+		}
+	}
+
+	[Fact]
+	public void WaitingDaysCountFromTheFirstLaunchEvenWhenTheDeviceLanguageChanges()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try {
+			StartGarage();
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			Run("load Garage", "frames 10", "click NextBT", "frames 30", "click NextBT", "frames 30", "click NextBT", "frames 30");
+			Assert.StartsWith("71h 59m", Text("TimeLeft"));
+		} finally {
+			CultureInfo.CurrentCulture = culture;
 		}
 	}
 
