@@ -79,10 +79,6 @@ public class GuiPadThrotle : MonoBehaviour
 			status = 1;
 			lastFingerId = touch.fingerId;
 
-			// on actualise la cible avec la nouvelle pos correspondant au touch
-
-			MobilePadUpdate ( position.y );
-
 		}
 		// Override position when finger is removed from (or moved outside) the screen
 		else {
@@ -92,10 +88,6 @@ public class GuiPadThrotle : MonoBehaviour
 		    if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) {// Update position because still moving on the screen
 
 			status = 2;
-
-			// on actualise la cible avec la nouvelle pos correspondant au touch
-
-			MobilePadUpdate ( position.y );
 		    }
 		    else {
 			status = 5;
@@ -110,6 +102,11 @@ public class GuiPadThrotle : MonoBehaviour
 
 		// smooth the speed
 		position.y = Utils.SmoothFollow(position.y, targetPosition.y, Time.deltaTime * 3);	
+
+		// on actualise la cible avec la nouvelle pos correspondant au touch
+
+		if (status != 5)
+			MobilePadUpdate ( position.y );
 	}
 
 

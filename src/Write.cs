@@ -700,6 +700,10 @@ public class Write : MonoBehaviour {
 		labelIntro = true;
 		initLabelIntro = false;
 		msgIntro = msg;
+		// The banner restyles the shared style, so these labels must reapply their own font size
+		// and colour once it is gone.
+		initLabelMission = false;
+		initLabelTopLeft = false;
 	}
 
 	// ecrire limit
