@@ -140,11 +140,11 @@ public class AICarController : MonoBehaviour
 
 	void Start()
 	{
-		if (Config.currentMISSION.Type == 43) {
+		if (Config.currentMISSION.Type == Config.typeShakeOff) {
 		
 			myShakeMain = GetComponentInParent<ShakeoffMain> ();
 		
-		} else if (Config.currentMISSION.Type == 44) {
+		} else if (Config.currentMISSION.Type == Config.typeArrest) {
 		
 			myArrestMain = GetComponentInParent<ArrestMain> ();
 		
@@ -163,7 +163,7 @@ public class AICarController : MonoBehaviour
 
     void Update()
     {
-		if (Config.Step != 1 && Config.Step != 9) {
+		if (Config.Step != Config.stepInGame && Config.Step != Config.stepWinMission) {
 		
 			steerInput = steerWhenFinish * 0.05f;
 			brakeInput = 1f;

@@ -45,7 +45,7 @@ public class ArrestMain : MonoBehaviour {
 
 	public void SetCarDamage()
 	{
-		if (Config.Step != 1 || isFinnished)
+		if (Config.Step != Config.stepInGame || isFinnished)
 			return;
 
 		Config.CarDamage -= Time.deltaTime / TimeToArrest;
@@ -58,7 +58,7 @@ public class ArrestMain : MonoBehaviour {
 
 	void Update()
 	{
-		if (Config.Step != 1 || isFinnished)
+		if (Config.Step != Config.stepInGame || isFinnished)
 			return;
 
 		mytime -= Time.deltaTime;

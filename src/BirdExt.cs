@@ -47,11 +47,11 @@ public class BirdExt : MonoBehaviour {
 	}
 
 	void Update() {
-		if (Config.Step == 5) Config.Step = 1;
+		if (Config.Step == Config.stepInGameButNotReady) Config.Step = Config.stepInGame;
 		if (isFinnished)
 			return;
 
-		if (Config.Step == 1) {
+		if (Config.Step == Config.stepInGame) {
 			mytime += Time.deltaTime;
 			Config.winScore = mytime.ToString("F1");
 		}

@@ -145,7 +145,7 @@ public void SetMainTexture()
 		Speed = Vector3.Dot(thisRigidbody.velocity, thisTransform.forward);
 
 		//Speed Max
-		if (Speed > Config.MaxSpeed && Config.MissionStep == 0)
+		if (Speed > Config.MaxSpeed && Config.MissionStep == Config.mstepNone)
 			Config.MaxSpeed = Speed;
 
 		Speed01 = Mathf.Clamp01(Mathf.Abs(Speed/30f));
@@ -211,7 +211,7 @@ public void SetMainTexture()
 			waitDriftFailed -= Time.deltaTime;
 
 
-		if (Config.MissionStep == 2) { 
+		if (Config.MissionStep == Config.mstepInGame) { 
 			//Wrong Way
 
 			if (timeWrongWay > 0 || isWrongWay) { 

@@ -1,7 +1,7 @@
 /*
  * Runs a checkpoint course. Awake resets the shared Config score fields and starts at firstCheck.
  * Each validCheckPoint call, made by the active CheckWarn's trigger, follows nextCheck to move the
- * blinking and the beacon until the last ring ends the run. While Config.Step is 1, Update adds up
+ * blinking and the beacon until the last ring ends the run. While Config.Step is stepInGame, Update adds up
  * the elapsed time and publishes it as winScore. With HighSpeed, Update also awards one point at
  * 240, after Start has raised the max speed to 300, and OnDisable restores the saved value. Stars,
  * cone touches and that speed point all raise Config.currentScore. Mission type 33 skips the timer
@@ -64,7 +64,7 @@ public class CheckMain : MonoBehaviour {
    {
        currentCheck.startClignote();
        myWrite.changeBeacon(currentCheck.transform);
-       if (Config.currentMISSION.Type == 33)
+       if (Config.currentMISSION.Type == Config.typeTutorial)
        {
            isCheckpointMainMission = false;
        }
@@ -86,7 +86,7 @@ public class CheckMain : MonoBehaviour {
 
     void Update()
     {
-        if (isCheckpointMainMission && Config.Step == 1 && !isFinnished)
+        if (isCheckpointMainMission && Config.Step == Config.stepInGame && !isFinnished)
         {
             mytime += Time.deltaTime;
             // Republished every frame with one decimal, so 12.34 s shows as "12.3".
@@ -119,8 +119,8 @@ public class CheckMain : MonoBehaviour {
     }
     public void validCheckPoint()
     {
-        // Rings passed outside step 1 are ignored, so the chain does not advance then.
-        if (Config.Step != 1)
+        // Rings passed outside stepInGame are ignored, so the chain does not advance then.
+        if (Config.Step != Config.stepInGame)
             return;
 
         passFirstCheck = true;

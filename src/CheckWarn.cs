@@ -52,11 +52,11 @@ public class CheckWarn : MonoBehaviour {
 
 	void Start()
    {
-		if(Config.currentMISSION.Type == 5 || Config.currentMISSION.Type == 33)
+		if(Config.currentMISSION.Type == Config.typeCheckpoint || Config.currentMISSION.Type == Config.typeTutorial)
 		{
 			myCheckmain = (CheckMain) GameObject.Find("Mission").GetComponent(typeof(CheckMain));
 		}
-		else if(Config.currentMISSION.Type == 24)
+		else if(Config.currentMISSION.Type == Config.typeRace)
 		{
 			myRace = (RaceCheckpoint) GameObject.Find("Mission").GetComponent(typeof(RaceCheckpoint));
 		}

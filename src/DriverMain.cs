@@ -1,5 +1,5 @@
 /*
- * Runs a driving mission: while Config.Step is 1 and the mission is unfinished, each frame
+ * Runs a driving mission: while Config.Step is stepInGame and the mission is unfinished, each frame
  * compares the car's adjusted speed with a 100 or 150 km/h limit chosen by isInCity, and damage
  * reported through GetCarDamageFunc also counts. Both violations raise Config.currentScore and
  * share the TimeViolation cooldown. Reaching MaxViolation fails the mission through ManageMission;
@@ -41,7 +41,7 @@ public class DriverMain : MonoBehaviour {
     }
 
     public void GetCarDamage() {
-        if(Config.Step == 1 && !isFinnished && waitBeforeNextViolation == 0f) {
+        if(Config.Step == Config.stepInGame && !isFinnished && waitBeforeNextViolation == 0f) {
             waitBeforeNextViolation = TimeViolation;
             Config.currentScore++;
             GetComponent<AudioSource>().PlayDelayed(1f);
@@ -55,10 +55,10 @@ public class DriverMain : MonoBehaviour {
         } else {
             currentmaxspeedM = 150;
         }
-        // Published every frame, even outside step 1 or after the mission ends.
+        // Published every frame, even outside stepInGame or after the mission ends.
         Config.currentScore2 = currentmaxspeedM;
 
-        if(Config.Step != 1 || isFinnished) return;
+        if(Config.Step != Config.stepInGame || isFinnished) return;
 
         if(waitBeforeNextViolation > 0) {
 
@@ -90,7 +90,7 @@ public class DriverMain : MonoBehaviour {
     }
 
     public void MissionOK() {
-        if(Config.Step != 1 || isFinnished) return;
+        if(Config.Step != Config.stepInGame || isFinnished) return;
         isFinnished = true;
 
         float currentscore = Config.currentScore;

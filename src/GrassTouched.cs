@@ -16,7 +16,7 @@ public class GrassTouched : MonoBehaviour
     /// <param name="check">The check.</param>
     void OnTriggerEnter(Collider check)
     {
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
             return;
 
         if (check.gameObject.layer==8 )

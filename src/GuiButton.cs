@@ -32,7 +32,7 @@ public class GuiButton : MonoBehaviour
 
 	public void ResetButton() {
 		lastFingerId = -1;
-		status = 0;
+		status = GuiStatus.Unactive;
 	}
 
 	public void UpdateMe(Touch touch) {
@@ -57,7 +57,7 @@ public class GuiButton : MonoBehaviour
 			nombreClic = 0;
 		    }
 
-		    status = 1;
+		    status = GuiStatus.Start;
 		    lastFingerId = touch.fingerId;
 
 		    if (touch.position.x - touchZone.x < touchZone.width / 2 )
@@ -76,9 +76,9 @@ public class GuiButton : MonoBehaviour
 			return;
 
 		    if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) // Update position because still moving on the screen
-			status = 2;
+			status = GuiStatus.Change;
 		    else
-			status = 5;
+			status = GuiStatus.End;
 		}
 	}
 

@@ -24,7 +24,7 @@ public class GuiButtonRect : MonoBehaviour
 
 	public void ResetButton() {
 		lastFingerId = -1;
-		status = 0;
+		status = GuiStatus.Unactive;
 	}
 
 	public void UpdateMe(Touch touch) {
@@ -33,7 +33,7 @@ public class GuiButtonRect : MonoBehaviour
 
 		// Get position for movement
 		if (touch.phase == TouchPhase.Began && touchZone.Contains(touch.position)) {
-			status = 1;
+			status = GuiStatus.Start;
 			lastFingerId = touch.fingerId;
 			
 			if (touch.position.x - touchZone.x < touchZone.width / 2 )
@@ -52,9 +52,9 @@ public class GuiButtonRect : MonoBehaviour
 				return;
 
 			if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) // Update position because still moving on the screen
-				status = 2;
+				status = GuiStatus.Change;
 			else
-				status = 5;
+				status = GuiStatus.End;
 		}
 	}
 

@@ -38,7 +38,7 @@ public class GuiPad : MonoBehaviour
 	public void ResetPad() {
 
 		lastFingerId = -1;
-		status = 0;
+		status = GuiStatus.Unactive;
 		position = Vector2.zero;
 	}
 
@@ -52,7 +52,7 @@ public class GuiPad : MonoBehaviour
 
 		// Get position for movement
 		if (touch.phase == TouchPhase.Began && touchZone.Contains(touch.position)) {
-			status = 1;
+			status = GuiStatus.Start;
 			lastFingerId = touch.fingerId;
             }
 		// Override position when finger is removed from (or moved outside) the screen
@@ -61,9 +61,9 @@ public class GuiPad : MonoBehaviour
 				return;
 
 			if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) // Update position because still moving on the screen
-				status = 2;
+				status = GuiStatus.Change;
 			else
-				status = 5;
+				status = GuiStatus.End;
 		}
 
 		// X Movement

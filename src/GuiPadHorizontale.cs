@@ -40,7 +40,7 @@ public class GuiPadHorizontale : MonoBehaviour
     /// </summary>
 	public void ResetPad() {
 		lastFingerId = -1;
-		status = 0;
+		status = GuiStatus.Unactive;
 		targetPosition = Vector2.zero;
 	}
 
@@ -65,7 +65,7 @@ public class GuiPadHorizontale : MonoBehaviour
 		    
 		    
 
-		    status = 1;
+		    status = GuiStatus.Start;
 		    lastFingerId = touch.fingerId;
 		}
 		// Override position when finger is removed from (or moved outside) the screen
@@ -74,9 +74,9 @@ public class GuiPadHorizontale : MonoBehaviour
 			return;
 
 		    if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) // Update position because still moving on the screen
-			status = 2;
+			status = GuiStatus.Change;
 		    else
-			status = 5;
+			status = GuiStatus.End;
 		}
 
 		// X Movement
@@ -101,7 +101,7 @@ public class GuiPadHorizontale : MonoBehaviour
 	// Straight back to zero, when no hands
 	void Update () {
 
-		if (status == 0 && ! Mathf.Approximately(0, position.x)) {
+		if (status == GuiStatus.Unactive && ! Mathf.Approximately(0, position.x)) {
 		// slowly reset all values back to origin.
 			float diff = 8 * Time.deltaTime;
 			

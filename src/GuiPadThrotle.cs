@@ -65,7 +65,7 @@ public class GuiPadThrotle : MonoBehaviour
 
 	public void ResetPad() {
 		lastFingerId = -1;
-		status = 0;
+		status = GuiStatus.Unactive;
 	}
 
 	public void UpdateMe(Touch touch) {
@@ -76,7 +76,7 @@ public class GuiPadThrotle : MonoBehaviour
 
 		// Get position for movement
 		if (touch.phase == TouchPhase.Began && VirtualTouchRect.Contains(touch.position)) {
-			status = 1;
+			status = GuiStatus.Start;
 			lastFingerId = touch.fingerId;
 
 		}
@@ -87,10 +87,10 @@ public class GuiPadThrotle : MonoBehaviour
 
 		    if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) {// Update position because still moving on the screen
 
-			status = 2;
+			status = GuiStatus.Change;
 		    }
 		    else {
-			status = 5;
+			status = GuiStatus.End;
 		    }
 		}
 
@@ -105,7 +105,7 @@ public class GuiPadThrotle : MonoBehaviour
 
 		// on actualise la cible avec la nouvelle pos correspondant au touch
 
-		if (status != 5)
+		if (status != GuiStatus.End)
 			MobilePadUpdate ( position.y );
 	}
 

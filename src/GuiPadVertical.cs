@@ -33,7 +33,7 @@ public class GuiPadVertical : MonoBehaviour
     /// </summary>
 	public void ResetPad() {
 		lastFingerId = -1;
-		status = 0;
+		status = GuiStatus.Unactive;
 		position = Vector2.zero;
 		targetPosition = Vector2.zero;
 	}
@@ -57,7 +57,7 @@ public class GuiPadVertical : MonoBehaviour
 			nbrClic = 0;
 		    }
 
-		    status = 1;
+		    status = GuiStatus.Start;
 		    lastFingerId = touch.fingerId;
 		}
 		// Override position when finger is removed from (or moved outside) the screen
@@ -66,9 +66,9 @@ public class GuiPadVertical : MonoBehaviour
 			return;
 
 		    if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) // Update position because still moving on the screen
-			status = 2;
+			status = GuiStatus.Change;
 		    else
-			status = 5;
+			status = GuiStatus.End;
 		}
 
 

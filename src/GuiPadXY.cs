@@ -70,7 +70,7 @@ public class GuiPadXY : MonoBehaviour
     /// </summary>
 	public void ResetPad() {
 		lastFingerId = -1;
-		status = 0;
+		status = GuiStatus.Unactive;
 		position = Vector2.zero;
 		targetPosition = Vector2.zero;
 	}
@@ -86,7 +86,7 @@ public class GuiPadXY : MonoBehaviour
 
 		// Get position for movement
 		if (touch.phase == TouchPhase.Began && touchZone.Contains(touch.position)) {
-			status = 1;
+			status = GuiStatus.Start;
 			lastFingerId = touch.fingerId;
 
 			// on actualise la cible avec la nouvelle pos correspondant au touch
@@ -101,7 +101,7 @@ public class GuiPadXY : MonoBehaviour
 
 			if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) // Update position because still moving on the screen
 			{
-				status = 2;
+				status = GuiStatus.Change;
 
 				// on actualise la cible avec la nouvelle pos correspondant au touch
 
@@ -110,7 +110,7 @@ public class GuiPadXY : MonoBehaviour
 			}
 			else
 			{
-				status = 5;
+				status = GuiStatus.End;
 
 				// on position la cible au centre
 

@@ -60,7 +60,7 @@ public class GuiSteerWheel : MonoBehaviour
     /// </summary>
 	public void ResetPad() {
 		lastFingerId = -1;
-		status = 0;
+		status = GuiStatus.Unactive;
 		position = 0;
 	}
 
@@ -84,7 +84,7 @@ public class GuiSteerWheel : MonoBehaviour
 
 		// Get position for movement
 		if (touch.phase == TouchPhase.Began && touchZone.Contains(touch.position)) {
-			status = 1;
+			status = GuiStatus.Start;
 			lastFingerId = touch.fingerId;
 			wheelTempAngle = Vector2.Angle(Vector2.up, touch.position - guiCenter);
 			
@@ -95,14 +95,14 @@ public class GuiSteerWheel : MonoBehaviour
 				return;
 
 			if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) {// Update position because still moving on the screen
-				status = 2;
+				status = GuiStatus.Change;
 
 				// start to turn the wheel
 
 				isMoving(touch.position) ;
 			}
 			else {
-				status = 5;
+				status = GuiStatus.End;
 			}
 		}
 
@@ -110,7 +110,7 @@ public class GuiSteerWheel : MonoBehaviour
 	}
 
 	void Update () {
-		if (status == 0 && ! Mathf.Approximately(0, wheelAngle)) {
+		if (status == GuiStatus.Unactive && ! Mathf.Approximately(0, wheelAngle)) {
 			float moveThisFrame = wheelFreeSpeed * Time.deltaTime;
 
 			// Don't overshoot when at low anglar speeds

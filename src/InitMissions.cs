@@ -31,11 +31,11 @@ public static class InitMissions
 		//port
 
 		OneMission oneMission = new OneMission ();
-		// Every mission shares Type 47, star3 20, star2 10 and opt1 1. Only spotId, star1, line1,
+		// Every mission shares Type typeTrackDrift, star3 20, star2 10 and opt1 1. Only spotId, star1, line1,
 		// opt2, opt3, coin and sometimes traffic vary between entries.
 		oneMission.Id = 1;
 		oneMission.spotId = 1;    	//port
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		// star1 differs per track and per round: the port track (spotId 1) has 1500 here, 4100 at
@@ -56,7 +56,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 2;
 		oneMission.spotId = 6;    //main
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 3600;
@@ -75,7 +75,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 3;
 		oneMission.spotId = 7;    //wood
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 4600;
@@ -94,7 +94,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 4;
 		oneMission.spotId = 3;   // mountain
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 5800;
@@ -109,7 +109,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 5;
 		oneMission.spotId = 4; // park
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 2400;
@@ -125,7 +125,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 6;
 		oneMission.spotId = 2;     // speed
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 7500;
@@ -141,7 +141,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 7;
 		oneMission.spotId = 8;   // sea
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 6000;
@@ -158,7 +158,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 8;
 		oneMission.spotId = 5;  // church
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 4300;
@@ -178,7 +178,7 @@ public static class InitMissions
 		// main street goes from 3600 at Id 2 to 7200 at Id 10.
 		oneMission.Id = 9;
 		oneMission.spotId = 1;  // port
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 4100;
@@ -194,7 +194,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 10;
 		oneMission.spotId = 6;  // main street
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 7200;
@@ -211,7 +211,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 11;
 		oneMission.spotId = 7;
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 7400;
@@ -228,7 +228,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 12;
 		oneMission.spotId = 3;
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 11500;
@@ -245,7 +245,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 13;
 		oneMission.spotId = 4;
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 5700;
@@ -261,7 +261,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 14;
 		oneMission.spotId = 2;
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 12400;
@@ -277,7 +277,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 15;
 		oneMission.spotId = 8;
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 9500;
@@ -294,7 +294,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 16;
 		oneMission.spotId = 5;
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 7500;
@@ -315,7 +315,7 @@ public static class InitMissions
 		// 0.
 		oneMission.Id = 17;
 		oneMission.spotId = 1;
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 6900;
@@ -331,7 +331,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 18;
 		oneMission.spotId = 6;
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 10900;
@@ -348,7 +348,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 19;
 		oneMission.spotId = 7;
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 10300;
@@ -365,7 +365,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 20;
 		oneMission.spotId = 3;
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		// star1 peaks in this round, e.g. mountain goes 5800, 11500, 18100 across Ids 4, 12 and
@@ -383,7 +383,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 21;
 		oneMission.spotId = 4;
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 9300;
@@ -399,7 +399,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 22;
 		oneMission.spotId = 2;
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 18700;
@@ -415,7 +415,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 23;
 		oneMission.spotId = 8;
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 14300;
@@ -432,7 +432,7 @@ public static class InitMissions
 		oneMission = new OneMission ();
 		oneMission.Id = 24;
 		oneMission.spotId = 5;
-		oneMission.Type = 47;
+		oneMission.Type = Config.typeTrackDrift;
 		oneMission.star3 = 20;
 		oneMission.star2 = 10;
 		oneMission.star1 = 11800;

@@ -29,7 +29,7 @@ public class InputGyro : MonoBehaviour {
 	public void UpdateMe()
 	{
 		getNormalizeGyroValue();
-		if(Config.Step==5){
+		if(Config.Step==Config.stepInGameButNotReady){
 			ResetRoll();
 		}
 		// Roll is wrapped to -180..180, clamped to ±20 and divided by 20, so a 10° tilt gives 0.5.

@@ -37,10 +37,10 @@ public class ItemMission : MonoBehaviour
 
 	public void OnClickBT ()
 	{
-		// Clicks do nothing unless Config.Step is 11. Otherwise a Fade prefab is spawned from
+		// Clicks do nothing unless Config.Step is stepShowMissions. Otherwise a Fade prefab is spawned from
 		// Resources, and the mission manager prelaunches the start mission found for spotId
 		// together with initMissionId.
-		if(Config.Step==11)
+		if(Config.Step==Config.stepShowMissions)
 		{
 			Object.Instantiate(Resources.Load("Fade"));
 			Config.myMissionManager.PreLaunchMission (Config.myMissionManager.GetStartMissionFromSpotId(spotId), initMissionId);

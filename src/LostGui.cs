@@ -36,9 +36,9 @@ public class LostGui : MonoBehaviour {
 	}
 	void ShowLostDialog() {
 		GetComponentInParent<ManageDialog>().showLost(true);
-		// At mission step 0 the abort button is hidden and the retry button gets different label
+		// At MissionStep mstepNone the abort button is hidden and the retry button gets different label
 		// text.
-		if (Config.MissionStep != 0) {
+		if (Config.MissionStep != Config.mstepNone) {
 			myBTAbortMission.SetActive(true);
 			myRetry.text = "重试";
 		} else {

@@ -202,14 +202,14 @@ public class ManageGUI : MonoBehaviour {
             initGui = true;
         }
 
-        if (Config.Step != 1 && Config.Step != 5 && Config.Step != 0 && Config.Step != 3)
+        if (Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady && Config.Step != Config.stepRotation && Config.Step != Config.stepPause)
             return;
 
         //PAUSE
         if (GUI.Button(rectPause, string.Empty, "PauseBT"))
             pauseMenu.askForPause();
 
-        if (Config.Step == 3 || Config.MissionStep != 0)
+        if (Config.Step == Config.stepPause || Config.MissionStep != Config.mstepNone)
             return;
 
         //CAMERA

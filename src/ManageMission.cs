@@ -114,8 +114,8 @@ public class ManageMission : MonoBehaviour
         Config.MyPlayer.GetComponent<Rigidbody>().drag = 0.5f;
         Config.AllControl.SetActive(false);
         Config.showGUI = false;
-        Config.MissionStep = 1;
-        Config.Step = 8;
+        Config.MissionStep = Config.mstepLoading;
+        Config.Step = Config.stepLoadingMission;
         GetComponent<AudioSource>().Play();
         currentMissionStart = thisMission;
         Config.currentMISSION = Config.AllMissions[initMissionID - 1];
@@ -146,8 +146,8 @@ public class ManageMission : MonoBehaviour
 		Config.refreshObjectQualityTime = 999;
         myLoadingMissionGui.showLoadingMission(false, 0);
         ActiveAllMissions(false);
-        Config.Step = 5;
-        Config.MissionStep = 2;
+        Config.Step = Config.stepInGameButNotReady;
+        Config.MissionStep = Config.mstepInGame;
         Config.AllControl.SetActive(true);
         Config.showGUI = true;
 		
@@ -162,14 +162,14 @@ public class ManageMission : MonoBehaviour
 
     public void onClickAbortMission()
     {
-        if (Config.Step == 8)
+        if (Config.Step == Config.stepLoadingMission)
         {
             CancelInvoke();
             SpawnCar(null, false);
             myLoadingMissionGui.showLoadingMission(false, 0);
             return;
         }
-        if (Config.MissionStep != 0)
+        if (Config.MissionStep != Config.mstepNone)
         {
             SpawnCar(currentMissionStart, false);
 
@@ -222,8 +222,8 @@ public class ManageMission : MonoBehaviour
         }
 		
 		Config.refreshObjectQualityTime = 999;
-		Config.Step = 5;
-        Config.MissionStep=0;
+		Config.Step = Config.stepInGameButNotReady;
+        Config.MissionStep=Config.mstepNone;
         ActiveAllMissions(true);
         Config.MyPlayer.playerMove.Reset(false);
         Config.AllControl.SetActive(true);
@@ -234,8 +234,8 @@ public class ManageMission : MonoBehaviour
 
     public void WinMission()
     {
-        Config.Step = 9;
-        Config.MissionStep = 3;
+        Config.Step = Config.stepWinMission;
+        Config.MissionStep = Config.mstepEnd;
         myWinGui.showWin(true);
         Config.MyPlayer.playerMove.Reset(true);
         Config.AllControl.SetActive(false);
@@ -248,8 +248,8 @@ public class ManageMission : MonoBehaviour
         Config.MyPlayer.carPhysics.ResetPhysics();
         myWinGui.showWin(false);
         ClearMission();
-        Config.Step = 5;
-        Config.MissionStep = 0;
+        Config.Step = Config.stepInGameButNotReady;
+        Config.MissionStep = Config.mstepNone;
         ActiveAllMissions(true);
         Config.AllControl.SetActive(true);
         Config.showGUI = true;
@@ -274,7 +274,7 @@ public class ManageMission : MonoBehaviour
     public void LostMission()
     {
         Config.MyPlayer.GetComponent<Rigidbody>().drag = 0.5f;
-        Config.Step = 6;
+        Config.Step = Config.stepFinFailed;
         Config.AllControl.SetActive(false);
         Config.showGUI = false;
         Config.MyPlayer.playerMove.Reset(false);
@@ -286,7 +286,7 @@ public class ManageMission : MonoBehaviour
         Config.MyPlayer.carPhysics.ResetPhysics();
         myLostGui.showLost(false);
 
-        if (Config.MissionStep != 0)
+        if (Config.MissionStep != Config.mstepNone)
         {
             RetryMission();
         }
@@ -323,8 +323,8 @@ public class ManageMission : MonoBehaviour
     void RetryMission()
     {
         ClearMission();
-		Config.MissionStep=1;
-        Config.Step = 8;
+		Config.MissionStep=Config.mstepLoading;
+        Config.Step = Config.stepLoadingMission;
         LaunchLoadingMission();
     }
 
@@ -332,7 +332,7 @@ public class ManageMission : MonoBehaviour
     {
         Config.AllControl.SetActive(false);
         Config.showGUI = false;
-        Config.Step = 10;
+        Config.Step = Config.stepRefuel;
         Config.MyPlayer.playerMove.Reset(false);
         Config.AllControl.SetActive(false);
         Config.MyPlayer.GetComponent<Rigidbody>().drag = 0.5f;
@@ -352,8 +352,8 @@ public class ManageMission : MonoBehaviour
     {
         myLoadingMissionGui.showLoadingMission(false, 1);
 
-        Config.Step = 5;
-        Config.MissionStep = 0;
+        Config.Step = Config.stepInGameButNotReady;
+        Config.MissionStep = Config.mstepNone;
         Config.AllControl.SetActive(true);
         Config.showGUI = true;
     }
@@ -362,7 +362,7 @@ public class ManageMission : MonoBehaviour
 	{
 		audioClic.Play();
 		
-		Config.Step = 11;
+		Config.Step = Config.stepShowMissions;
 		Config.AllControl.SetActive(false);
 		myMissions.showMissions(true);
 		MFADManager.ShowOPPO();
@@ -373,7 +373,7 @@ public class ManageMission : MonoBehaviour
 	{
 		audioClic.Play();
 		
-		Config.Step = 5;
+		Config.Step = Config.stepInGameButNotReady;
 		Config.AllControl.SetActive(true);
 		myMissions.showMissions(false);
 	}

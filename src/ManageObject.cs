@@ -52,7 +52,7 @@ public class ManageObject : MonoBehaviour {
 			}
 		}
 		
-		if(Config.MissionStep==0)
+		if(Config.MissionStep==Config.mstepNone)
 		{
 			foreach(DistanceObjectMission obj in allObjectsMission)
 			{

@@ -1,11 +1,11 @@
 /*
  * The player's controls, on the player's car next to CarPhysics, InputClavier, InputTactil and
- * InputGyro. While the game runs (Config.Step 1, or 5 before the first throttle) each Update lets
+ * InputGyro. While the game runs (Config.Step stepInGame, or stepInGameButNotReady before the first throttle) each Update lets
  * the keyboard and then the touch controls call Forward, Turn, Breaks, ResetView, RotateView and
  * ShowMap; of a frame's Forward and Turn calls the strongest wins, so either kind of control can
  * drive. The result goes to CarPhysics: motor, steering, a short handbrake pulse per Breaks, drag
  * while coasting, and the drift status, which is on while the car slides more than
- * DRIFT_ANGLE degrees off its heading above DRIFT_SPEED. The first throttle turns Step 5 into 1.
+ * DRIFT_ANGLE degrees off its heading above DRIFT_SPEED. The first throttle turns stepInGameButNotReady into stepInGame.
  * Reset(true) stops the inputs and puts the handbrake on, held until the game runs again;
  * Reset(false) stops them all.
  */
@@ -48,7 +48,7 @@ public class PlayerMove : MonoBehaviour {
 
 	void Update()
 	{
-		bool inGame = Config.Step == 1 || Config.Step == 5;
+		bool inGame = Config.Step == Config.stepInGame || Config.Step == Config.stepInGameButNotReady;
 
 		if (inGame)
 		{
@@ -57,8 +57,8 @@ public class PlayerMove : MonoBehaviour {
 			inputClavier.UpdateMe(this);
 			inputTactil.UpdateMe(this);
 
-			if (Config.Step == 5 && motor != 0f)
-				Config.Step = 1;
+			if (Config.Step == Config.stepInGameButNotReady && motor != 0f)
+				Config.Step = Config.stepInGame;
 
 			breakForce = Mathf.MoveTowards(breakForce, 0f, Time.deltaTime / BREAK_TIME);
 

@@ -5,7 +5,7 @@
  * not running, it lets go of them all. The second button ("Fire1") acts for the mission that
  * registered itself here: RescueHeli drops or winds up the ladder, WreckMain drops the wreck;
  * else a WeaponSystem of the scene fires a rocket. As the car's first throttle does, the first
- * climb turns Config.Step 5 into 1 (the run has begun). A drag started on the centre pad, by the
+ * climb turns Config.Step stepInGameButNotReady into stepInGame (the run has begun). A drag started on the centre pad, by the
  * mouse or a touch, turns the view as InputClavier and InputTactil turn the car's.
  */
 using UnityEngine;

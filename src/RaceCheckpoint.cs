@@ -4,7 +4,7 @@
  * many computer cars are ahead. Awake resets the shared Config scores and caches the scene
  * objects, and Start lights the first checkpoint and points the beacon at it. validCheckPoint,
  * called from outside when the player reaches the lit checkpoint, moves along the chain, wraps to
- * a new lap or ends the race. Update and validCheckPoint act only while Config.Step is 1.
+ * a new lap or ends the race. Update and validCheckPoint act only while Config.Step is stepInGame.
  */
 using UnityEngine;
 
@@ -41,7 +41,7 @@ public class RaceCheckpoint : MonoBehaviour {
 	bool destroyOnce;
 	public GameObject HideDecor;
 	void Update () {
-		if(Config.Step!=1){
+		if(Config.Step!=Config.stepInGame){
 			return;
 		}
 		if(!destroyOnce){
@@ -79,7 +79,7 @@ public class RaceCheckpoint : MonoBehaviour {
 	}
 
 	public void validCheckPoint(){
-		if(Config.Step!=1){
+		if(Config.Step!=Config.stepInGame){
 			return;
 		}
 		currentCheck.stopClignote(false);

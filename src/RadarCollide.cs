@@ -1,6 +1,6 @@
 /*
  * Forwards each physics frame of contact with a layer 8 object to RadarMain.currentlyCollide, but
- * only while Config.Step is 1 or 5.
+ * only while Config.Step is stepInGame or stepInGameButNotReady.
  */
 using UnityEngine;
 
@@ -13,7 +13,7 @@ public class RadarCollide : MonoBehaviour {
 	}
 
 	void OnCollisionStay(Collision check){
-		if(Config.Step!=1 && Config.Step!=5){
+		if(Config.Step!=Config.stepInGame && Config.Step!=Config.stepInGameButNotReady){
 			return;
 		}
 		if(check.gameObject.layer==8){

@@ -1,6 +1,6 @@
 /*
  * Runs a timed rescue drive: a countdown starts at mission opt1 seconds, and the player must stop
- * near the beacon before it runs out. While Config.Step is 1, Update counts down and shows the
+ * near the beacon before it runs out. While Config.Step is stepInGame, Update counts down and shows the
  * remaining time in Config.winScore with one decimal. It also shows the ground distance to the
  * beacon in currentScore.
  */
@@ -39,7 +39,7 @@ public class RescueMain : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if(Config.Step==1 && !isFinnished){
+		if(Config.Step==Config.stepInGame && !isFinnished){
 			mytime-=Time.deltaTime;
 			if(mytime<0){
 				mytime=0;

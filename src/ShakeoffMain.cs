@@ -41,7 +41,7 @@ public class ShakeoffMain : MonoBehaviour {
 
 	public void GetCarDamage()
 	{
-		if (Config.Step != 1 || isFinnished)
+		if (Config.Step != Config.stepInGame || isFinnished)
 			return;
 
 		Config.CarDamage += Time.deltaTime / TimeToArrest;
@@ -54,7 +54,7 @@ public class ShakeoffMain : MonoBehaviour {
 
 	void Update()
 	{
-		if (Config.Step != 1 || isFinnished)
+		if (Config.Step != Config.stepInGame || isFinnished)
 			return;
 
 		foreach (AICarController chaser in allChasers)

@@ -91,15 +91,15 @@ public class ToolBoard : MonoBehaviour {
                 mActive=false;
             }
         }
-        // Distance and fuel change only while Config.Step is 1. Fuel also needs MissionStep to be
-        // 0, the same case in which the gauge is drawn.
-        if(Config.Step!=1){
+        // Distance and fuel change only while Config.Step is stepInGame. Fuel also needs MissionStep to be
+        // mstepNone, the same case in which the gauge is drawn.
+        if(Config.Step!=Config.stepInGame){
 			return;
 		}
 
         Config.DistanceKM+=Mathf.Abs(myAircraft.Speed)*Time.deltaTime*0.003f;
 
-		if(Config.MissionStep!=0){
+		if(Config.MissionStep!=Config.mstepNone){
 			return;
 		}
 		// Example: at speed 50 this burns 0.03 per second, so a full tank lasts about 33 seconds.
@@ -145,7 +145,7 @@ public class ToolBoard : MonoBehaviour {
 		GUI.DrawTexture(rectImgSpeed, SpeedTxt);
 		GUI.Label (rectLabelSpeed,(myAircraft.Speed*Config.SpeedAdjust).ToString("F0")+" km/h", "GameLabelSpeed");
 
-		if(Config.MissionStep==0){
+		if(Config.MissionStep==Config.mstepNone){
 			// Example: with a fill bar of about 84.15 wide and half a tank, the drawn fill is
 			// about 42.1 wide.
 			rectTextureFill.width=(fillwaterMax-fillwaterMin)*FillFuelCL;

@@ -90,7 +90,7 @@ public class TrackMain : MonoBehaviour
     /// </summary>
     public void GetCarDamage()
     {
-        if (Config.Step == 1 && !isFinished)
+        if (Config.Step == Config.stepInGame && !isFinished)
         {
             if (waitUntilNextDamage <= 0)
             {
@@ -141,7 +141,7 @@ public class TrackMain : MonoBehaviour
         {
             waitUntilNextDamage -= Time.deltaTime;
         }
-        if (Config.Step == 1 && !isFinished)
+        if (Config.Step == Config.stepInGame && !isFinished)
         {
             if (!onceMusic)
             {
@@ -179,8 +179,8 @@ public class TrackMain : MonoBehaviour
                 else
                 {
                     isFinished = true;
-                    Config.Step = 9;
-                    Config.MissionStep = 3;
+                    Config.Step = Config.stepWinMission;
+                    Config.MissionStep = Config.mstepEnd;
                     Config.MyPlayer.playerMove.Reset(true);
                     Config.AllControl.SetActive(false);
                     Config.MyPlayer.GetComponent<Rigidbody>().drag = 0.5f;

@@ -26,7 +26,7 @@ public class TrackTuto : MonoBehaviour
 
     void Update()
     {
-        if (myDialogs.MissionsUI.activeSelf || Config.Step == 3)
+        if (myDialogs.MissionsUI.activeSelf || Config.Step == Config.stepPause)
         {
             Destroy(gameObject);
         }

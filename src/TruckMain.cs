@@ -111,7 +111,7 @@ public class TruckMain : MonoBehaviour
             Config.currentScore2 = 0;
         }
 
-        if (Config.Step == 1)
+        if (Config.Step == Config.stepInGame)
         {
             mytime += Time.deltaTime;
             Config.winScore = mytime.ToString("F1");

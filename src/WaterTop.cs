@@ -20,8 +20,8 @@ public class WaterTop : MonoBehaviour {
 
 	void OnTriggerEnter(Collider check)
 	{
-		// Only entries are filtered by Config.Step being 1 or 5; exits are not.
-		if (Config.Step != 1 && Config.Step != 5)
+		// Only entries are filtered by Config.Step being stepInGame or stepInGameButNotReady; exits are not.
+		if (Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady)
 			return;
 
 		if (myTunnel.exceptWater)

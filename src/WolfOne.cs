@@ -49,7 +49,7 @@ public class WolfOne : MonoBehaviour {
 	}
 	
 	void FixedUpdate() {							// Called every fixed animation frame
-		if (Config.Step!=1 || isOut) { 
+		if (Config.Step!=Config.stepInGame || isOut) { 
 			return;
 		}
 		
@@ -142,7 +142,7 @@ public class WolfOne : MonoBehaviour {
 	}
 	
 	void OnCollisionEnter(Collision check) {				// Called when the object collides something
-		if(Config.Step!=1 || isOut)	return; 
+		if(Config.Step!=Config.stepInGame || isOut)	return; 
 		
 		if(check.gameObject.layer == 8) {					// Check the layer of the collided object
 			myMission.TouchObject();						// Call the TouchObject function from BirdExt

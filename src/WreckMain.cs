@@ -58,7 +58,7 @@ public class WreckMain : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(Config.Step==5)	Config.Step=1;
+		if(Config.Step==Config.stepInGameButNotReady)	Config.Step=Config.stepInGame;
 		
 		if(StepIntro) {
 			count+=Time.deltaTime;

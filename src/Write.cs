@@ -175,8 +175,8 @@ public class Write : MonoBehaviour {
 		hasRadar =  radar;
 		radarAlert = false;
 		
-		// The wrong-way check is armed only when the current mission's Type is 24.
-		if(Config.currentMISSION.Type == 24)
+		// The wrong-way check is armed only when the current mission's Type is typeRace.
+		if(Config.currentMISSION.Type == Config.typeRace)
 		{
 			radarAlert = true;
 		}
@@ -251,7 +251,7 @@ public class Write : MonoBehaviour {
 			// The counter stops growing once the alert is on, for example near 2.02; turning back
 			// drains it 1.5 times as fast, clearing about 1.35 s later. An angle of exactly 90
 			// changes nothing.
-			if(radarAlert && Config.Step == 1)
+			if(radarAlert && Config.Step == Config.stepInGame)
 			{
 
 				if(Mathf.Abs(myParam2Point.angleXZ) > 90f  && activeAlert == false)
@@ -333,8 +333,8 @@ public class Write : MonoBehaviour {
 		if(isPause)
 		{
 			string msgP = "Pause";
-			// Outside mission step 0 the banner also names the current mission's Id.
-			if(Config.MissionStep != 0)
+			// Outside MissionStep mstepNone the banner also names the current mission's Id.
+			if(Config.MissionStep != Config.mstepNone)
 			{
 				msgP = "Pause : Mission "+Config.currentMISSION.Id;
 			}
@@ -420,8 +420,8 @@ public class Write : MonoBehaviour {
 			GUI.Label(new Rect(0,Screen.height*0.15f,Screen.width,50*Config.WidthRatio), msgLimit, "GameLabelLimit");
 		}
 		
-		// While an instruction is active, or when Config.Step is 7, the HUD below is skipped.
-		if(isInstruction || Config.Step == 7)
+		// While an instruction is active, or when Config.Step is stepIntroCam, the HUD below is skipped.
+		if(isInstruction || Config.Step == Config.stepIntroCam)
 		{
 			return;
 		}
@@ -485,7 +485,7 @@ public class Write : MonoBehaviour {
 			}
 
 			//Text Mission en haut gauche
-			if(Config.MissionStep == 2)
+			if(Config.MissionStep == Config.mstepInGame)
 			{
 				if(!initLabelLeft)
 				{
@@ -510,20 +510,20 @@ public class Write : MonoBehaviour {
 				// and nothing is drawn.
 				switch(Config.currentMISSION.Type)
 				{					
-					case 42 :
+					case Config.typeMeeting :
 						msgL = "Timeleft : "+Config.winScore+" sec";
 						msgL2 = "Distance : "+Config.currentScore+" m";
 					break;
 					
-					case 43 :
+					case Config.typeShakeOff :
 						msgL = "Arrest : "+(Config.CarDamage *100).ToString("F0") + " %";
 					break;
 
-					case 44 :
+					case Config.typeArrest :
 						msgL = "Timeleft : " + Config.winScore + " sec";
 					break;
 
-					case 45 :	
+					case Config.typeFollowMeCopter :	
 
 						// A currentScore of -1 means no value yet and is shown as dashes;
 						// otherwise winScore must parse as a float, and reaching opt2 turns the
@@ -551,22 +551,22 @@ public class Write : MonoBehaviour {
 					break;
 
 
-					case 46 :	
+					case Config.typeDriveBoss :	
 						msgL = "Violations : "+Config.currentScore;
 						msgL2 = "Maxspeed : "+Config.currentScore2+" km/h";
 					break;
 
-					case 22 :
+					case Config.typeParcours :
 					
 						msgL = "Stars collected: "+Config.currentScore+" / 2";
 						break;
 
-					case 24 :
+					case Config.typeRace :
 						// currentScore2 is floored to an integer before Utils.NbToPos formats it.
 						msgL = "Position : " + Utils.NbToPos((int)Mathf.Floor(Config.currentScore2));
 						break;
 
-					case 5 :
+					case Config.typeCheckpoint :
 						msgL = "Time : "+Config.winScore + " sec";
 						// opt1 selects which yes/no condition the second line reports; any nonzero
 						// currentScore counts as yes, and an opt1 outside 0 to 2 leaves the line
@@ -609,8 +609,8 @@ public class Write : MonoBehaviour {
 						}
 						break;
 
-					case 8 :
-						// Same threshold colouring as Type 45, but only the maximum distance is
+					case Config.typeFollowMe :
+						// Same threshold colouring as typeFollowMeCopter, but only the maximum distance is
 						// shown.
 						if(Config.currentScore != -1)
 						{
@@ -631,7 +631,7 @@ public class Write : MonoBehaviour {
 						}
 					break;	
 
-					case 26 :
+					case Config.typeDemolition :
 						msgL2 = "Timeleft : "+Config.winScore + " sec";
 						msgL = "Destroyed Cars : "+Config.currentScore;
 						break;
