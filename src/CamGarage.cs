@@ -793,8 +793,7 @@ public class CamGarage : MonoBehaviour {
 		}
 
 
-		int renderer_texture = PlayerPrefs.GetInt("renderer-" + infoCar.ID, 0);
-		Config.RENDERER = renderer_texture;
+		Config.RENDERER = PlayerPrefs.GetInt("renderer-" + infoCar.ID, 0);
 		PlayerPrefs.SetInt("renderer", Config.RENDERER);
 		PlayerPrefs.Save();
 		infoCar.BodyRenderer.materials[infoCar.matIndex].SetTexture("_Cube", (Texture)Resources.Load("renderer/cuberenderer" + Config.RENDERER));

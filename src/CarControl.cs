@@ -50,7 +50,6 @@ public class CarControl : MonoBehaviour
    public float centerOfMassY = -.75f;
 
 
-   Vector3 tempVEC;
 
 	float carSpeed;
 
@@ -222,8 +221,7 @@ public class CarControl : MonoBehaviour
 		myRight = myTransform.right;
 
 		velo = myRigidbody.velocity;
-		tempVEC = new Vector3(velo.x, 0, velo.z); 
-		flatVelo = tempVEC;
+		flatVelo = new Vector3(velo.x, 0, velo.z);
 	}
 	
 

@@ -11,8 +11,8 @@ using System.Collections.Generic;
 
 public class CheckWarn : MonoBehaviour {
 
-	Material thisRenderer;
-	Material childRenderer;
+	Material thisMaterial;
+	Material childMaterial;
 
 	private CheckMain myCheckmain;
     private RaceCheckpoint myRace;
@@ -32,16 +32,16 @@ public class CheckWarn : MonoBehaviour {
     {
 		// Reading .material gives this ring its own material instance, so recoloring it leaves
 		// other rings unchanged.
-		thisRenderer = GetComponent<Renderer>().material;
+		thisMaterial = GetComponent<Renderer>().material;
 		if (transform.Find("torusgrand"))
 		{
-			childRenderer = transform.Find("torusgrand").GetComponent<Renderer>().material;
+			childMaterial = transform.Find("torusgrand").GetComponent<Renderer>().material;
 		}
 
-		thisRenderer.color = color2;
-		if (childRenderer)
+		thisMaterial.color = color2;
+		if (childMaterial)
 		{
-			childRenderer.color = color2;
+			childMaterial.color = color2;
 		}
 		
 
@@ -68,10 +68,10 @@ public class CheckWarn : MonoBehaviour {
     {
 		isActive = false;
 
-		thisRenderer.color = color2;
-		if (childRenderer)
+		thisMaterial.color = color2;
+		if (childMaterial)
 		{
-			childRenderer.color = color2;
+			childMaterial.color = color2;
 		}
 		
 		// With false the ring stays visible in its idle color, and with true it is hidden.
@@ -82,10 +82,10 @@ public class CheckWarn : MonoBehaviour {
 	public void startClignote()
     {
 		isActive = true;
-		thisRenderer.color = color1;
-		if (childRenderer)
+		thisMaterial.color = color1;
+		if (childMaterial)
 		{
-			childRenderer.color = color1;
+			childMaterial.color = color1;
 		}
 		
 	}
@@ -109,10 +109,10 @@ public class CheckWarn : MonoBehaviour {
        }
        else if (check.gameObject.layer == 11)
        {
-           AICarController my = check.transform.GetComponentInParent<AICarController>();
-           if (!AIPassCheckByTour.Contains(my))
+           AICarController aiCar = check.transform.GetComponentInParent<AICarController>();
+           if (!AIPassCheckByTour.Contains(aiCar))
            {
-               AIPassCheckByTour.Add(my);   
+               AIPassCheckByTour.Add(aiCar);   
            }
        }
 

@@ -10,7 +10,7 @@ public class Clignote : MonoBehaviour {
 
     public Color colorWarn;
 
-    private Renderer allRenderer;
+    private Renderer myRenderer;
 
     private bool trigger;
 
@@ -20,7 +20,7 @@ public class Clignote : MonoBehaviour {
 	void Start () {
 		trigger = false;
 		 
-		allRenderer = GetComponent<Renderer>();
+		myRenderer = GetComponent<Renderer>();
 
 	    if(isWarning)
             Warn1();
@@ -62,7 +62,7 @@ public class Clignote : MonoBehaviour {
 
     void changeColor(Color colorTmp)
     {
-        allRenderer.material.color = colorTmp;
+        myRenderer.material.color = colorTmp;
        
     }
 }

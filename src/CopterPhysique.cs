@@ -521,16 +521,16 @@ public class CopterPhysique : MonoBehaviour {
 		}
 	}
 	
-	public void setGoalRotZ(float tmproll){
+	public void setGoalRotZ(float roll){
 		
 		if(Config.Pad != 0){
-			goalRotHeliZ = tmproll*22;
+			goalRotHeliZ = roll*22;
 		}else{
 		
-			if(Mathf.Abs(tmproll) < 0.2f){
-				tmproll = 0;
+			if(Mathf.Abs(roll) < 0.2f){
+				roll = 0;
 			}
-			goalRotHeliZ = tmproll*14;
+			goalRotHeliZ = roll*14;
 		}
 		
 		if(goalRotHeliZ > MAX_ROTATION_Z)

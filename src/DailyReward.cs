@@ -38,7 +38,7 @@ public class DailyReward : MonoBehaviour {
 
 	public Menu46 menu46;
 
-	int ttt;
+	int rewardDay;
 
 	void Start () 
 	{
@@ -73,10 +73,6 @@ public class DailyReward : MonoBehaviour {
 
 
 	void Update () {
-
-		DateTime nextDay = DateTime.Now.AddDays(1).Date;
-		
-		TimeSpan daytime = nextDay - DateTime.Now;
 
 		if (isShowTime)
 		{
@@ -159,7 +155,7 @@ public class DailyReward : MonoBehaviour {
 			
 			Cosin.text = PlayerPrefs.GetInt ("coins").ToString ();
 			
-			ttt = 1;
+			rewardDay = 1;
 			
 			break;
 		
@@ -173,7 +169,7 @@ public class DailyReward : MonoBehaviour {
 			
 			Cosin.text = PlayerPrefs.GetInt ("coins").ToString ();
 			
-			ttt = 2;
+			rewardDay = 2;
 			
 			break;
 		
@@ -187,7 +183,7 @@ public class DailyReward : MonoBehaviour {
 			
 			Cosin.text = PlayerPrefs.GetInt ("coins").ToString ();
 			
-			ttt = 3;
+			rewardDay = 3;
 			
 			break;
 		
@@ -201,7 +197,7 @@ public class DailyReward : MonoBehaviour {
 			
 			Cosin.text = PlayerPrefs.GetInt ("coins").ToString ();
 			
-			ttt = 4;
+			rewardDay = 4;
 			
 			break;
 		
@@ -214,7 +210,7 @@ public class DailyReward : MonoBehaviour {
 			PlayerPrefs.Save();
 			
 			Cosin.text = PlayerPrefs.GetInt ("coins").ToString ();
-			ttt = 5;
+			rewardDay = 5;
 			
 			break;
 		
@@ -228,7 +224,7 @@ public class DailyReward : MonoBehaviour {
 			
 			Cosin.text = PlayerPrefs.GetInt ("coins").ToString ();
 			
-			ttt = 6;
+			rewardDay = 6;
 			
 			break;
 		
@@ -242,7 +238,7 @@ public class DailyReward : MonoBehaviour {
 			
 			Cosin.text = PlayerPrefs.GetInt ("coins").ToString ();
 			
-			ttt = 7;
+			rewardDay = 7;
 			
 			break;
 		
@@ -255,7 +251,7 @@ public class DailyReward : MonoBehaviour {
 
 	public void Getreward()
 	{
-		switch (ttt) {
+		switch (rewardDay) {
 			
 		case 1:
 			

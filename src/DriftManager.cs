@@ -73,16 +73,16 @@ public class DriftManager : MonoBehaviour {
                 }
 
             }else if(StepDrawCoins == 2) {
-                if(lastCoins <= (float)Config.COINS) {
+                if(lastCoins <= Config.COINS) {
                     // Progress grows 1.8 per second, so counting lasts about 0.56 seconds; from
                     // 1000 to 1123 at progress 0.5 it shows 1061.
                     lastCoinsCount += Time.deltaTime * 1.8f;
-                    float go = Mathf.Lerp(lastCoins, Config.COINS, lastCoinsCount);
+                    float shownCoins = Mathf.Lerp(lastCoins, Config.COINS, lastCoinsCount);
                     if(lastCoinsCount >= 1f) {
-                        go = Config.COINS;
+                        shownCoins = Config.COINS;
                         StepDrawCoins = 0;
                     }
-                    totalCoins.text = Utils.FormatSpaceNumber((int)Mathf.FloorToInt(go));
+                    totalCoins.text = Utils.FormatSpaceNumber(Mathf.FloorToInt(shownCoins));
                 }
             }
         }
@@ -160,16 +160,16 @@ public class DriftManager : MonoBehaviour {
         lastCoins = Config.COINS;
         // Coins awarded are a tenth of the points rounded down, e.g. 1234 points gives 123; the
         // old total stays shown with the gain appended until Update counts it up.
-        int get = Mathf.FloorToInt(point * 0.1f);
-        Config.COINS += get;
-        totalCoins.text = Utils.FormatSpaceNumber((int)Mathf.FloorToInt(lastCoins)) + " <color=yellow><size=24>+" + get + "</size></color>";
+        int earnedCoins = Mathf.FloorToInt(point * 0.1f);
+        Config.COINS += earnedCoins;
+        totalCoins.text = Utils.FormatSpaceNumber(Mathf.FloorToInt(lastCoins)) + " <color=yellow><size=24>+" + earnedCoins + "</size></color>";
         StepDrawCoins = 1;
         PlayerPrefs.SetInt("coins", Config.COINS);
         PlayerPrefs.Save();
     }
 
     private void UpdateCoinsTotal() {
-        totalCoins.text = Utils.FormatSpaceNumber(Mathf.FloorToInt((float)(Config.COINS)));
+        totalCoins.text = Utils.FormatSpaceNumber(Mathf.FloorToInt(Config.COINS));
     }
 
     public void UpdateRaceTime(float t, bool forceWhite) {

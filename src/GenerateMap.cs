@@ -16,7 +16,7 @@ public class GenerateMap : MonoBehaviour {
 
     allLevelPositions = GameObject.Find("Missions").GetComponentsInChildren<StartMission>();
 
-    ratioMap2D3D = (float)sizePNG / (float)3400.0f;
+    ratioMap2D3D = sizePNG / 3400.0f;
 
     myMiniMap = new Texture2D(sizePNG, sizePNG, TextureFormat.ARGB32, false);
 
@@ -35,9 +35,9 @@ public class GenerateMap : MonoBehaviour {
 
     if (GUI.Button(new Rect(0, 0, 100, 50), "Generate Map")) {
 
-      foreach ( StartMission cube in allLevelPositions) {
+      foreach ( StartMission mission in allLevelPositions) {
 
-	DrawCross ( ProjectionMap (cube.transform.position.x), ProjectionMap (cube.transform.position.z) );
+	DrawCross ( ProjectionMap (mission.transform.position.x), ProjectionMap (mission.transform.position.z) );
 
       }
 

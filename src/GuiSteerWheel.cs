@@ -5,7 +5,7 @@ public class GuiSteerWheel : MonoBehaviour
 	Texture wheelTexture ;
 	float wheelAngle;
 	Rect wheelPosition;
-	float wheelTempAngle;
+	float lastTouchAngle;
 
 	GUITexture myGui ;
 	Vector2 guiCenter ;
@@ -86,7 +86,7 @@ public class GuiSteerWheel : MonoBehaviour
 		if (touch.phase == TouchPhase.Began && touchZone.Contains(touch.position)) {
 			status = GuiStatus.Start;
 			lastFingerId = touch.fingerId;
-			wheelTempAngle = Vector2.Angle(Vector2.up, touch.position - guiCenter);
+			lastTouchAngle = Vector2.Angle(Vector2.up, touch.position - guiCenter);
 			
 		}
 		// Override position when finger is removed from (or moved outside) the screen
@@ -99,7 +99,7 @@ public class GuiSteerWheel : MonoBehaviour
 
 				// start to turn the wheel
 
-				isMoving(touch.position) ;
+				TurnWheel(touch.position) ;
 			}
 			else {
 				status = GuiStatus.End;
@@ -127,16 +127,16 @@ public class GuiSteerWheel : MonoBehaviour
 		}	
 	}
 
-	private void isMoving(Vector2 touchPosition) {
+	private void TurnWheel(Vector2 touchPosition) {
 		float touchAngle = Vector2.Angle(Vector2.up, touchPosition - guiCenter);
 
 		if(Vector2.Distance(touchPosition,guiCenter) >touchZone.width*0.1f ){
 
 						if(touchPosition.x > guiCenter.x) {
-								wheelAngle += (touchAngle - wheelTempAngle);
+								wheelAngle += (touchAngle - lastTouchAngle);
 						}
 						else {
-								wheelAngle -= (touchAngle - wheelTempAngle);
+								wheelAngle -= (touchAngle - lastTouchAngle);
 				}
 		}
 		if(wheelAngle > maximumAngle) {
@@ -146,7 +146,7 @@ public class GuiSteerWheel : MonoBehaviour
 						wheelAngle = -maximumAngle;
 		}
 		
-		wheelTempAngle = touchAngle;
+		lastTouchAngle = touchAngle;
 	}
 
 

@@ -44,20 +44,20 @@ public class Gyrophare : MonoBehaviour
 	// clignotement entre zero et MaxBright
 	time += Time.deltaTime * 15;
 	float MaxBrightDiv2 = MaxBright / 2.0f;
-	float tmp = MaxBrightDiv2 + MaxBrightDiv2 * Mathf.Sin (time);
+	float brightness = MaxBrightDiv2 + MaxBrightDiv2 * Mathf.Sin (time);
 
-	if (red)   red.brightness = tmp;
-	if (red2)  red2.brightness = tmp;
+	if (red)   red.brightness = brightness;
+	if (red2)  red2.brightness = brightness;
 	
-	tmp = MaxBrightDiv2+ MaxBrightDiv2 * Mathf.Sin (time + Mathf.PI / 2.0f);
+	brightness = MaxBrightDiv2+ MaxBrightDiv2 * Mathf.Sin (time + Mathf.PI / 2.0f);
 
-	if (white) white.brightness = tmp;
-	if (white2) white2.brightness = tmp;
+	if (white) white.brightness = brightness;
+	if (white2) white2.brightness = brightness;
 	
-	tmp = MaxBrightDiv2+ MaxBrightDiv2 * Mathf.Sin (time + Mathf.PI);
+	brightness = MaxBrightDiv2+ MaxBrightDiv2 * Mathf.Sin (time + Mathf.PI);
 
-	if (blue) blue.brightness = tmp;
-	if (blue2) blue2.brightness = tmp;
+	if (blue) blue.brightness = brightness;
+	if (blue2) blue2.brightness = brightness;
 
     }
 }

@@ -19,8 +19,8 @@ public class HeliRotateX : MonoBehaviour
 		thisTransform.Rotate(new Vector3(rotationSpeed * Time.deltaTime,0,0));
 	}
 
-	public void setSpeed(float one){
-		rotationSpeed = rotationSpeedInit + one * 200;
+	public void setSpeed(float throttle){
+		rotationSpeed = rotationSpeedInit + throttle * 200;
 	}
 
     public float getSpeed()
@@ -28,7 +28,7 @@ public class HeliRotateX : MonoBehaviour
 	return rotationSpeed;
     }
 
-	public void setSpeedAbs(float one){
-		rotationSpeed = one;
+	public void setSpeedAbs(float speed){
+		rotationSpeed = speed;
     }
 }

@@ -19,15 +19,15 @@ public class HeliRotateY : MonoBehaviour
 		thisTransform.Rotate(new Vector3(0,rotationSpeed * Time.deltaTime,0));
 	}
 
-	public void setSpeed(float one){
-		rotationSpeed = rotationSpeedInit + one * 200;
+	public void setSpeed(float throttle){
+		rotationSpeed = rotationSpeedInit + throttle * 200;
 	}
     public float getSpeed()
     {
 	return rotationSpeed;
     }
 
-	public void setSpeedAbs(float one){
-		rotationSpeed = one;
+	public void setSpeedAbs(float speed){
+		rotationSpeed = speed;
     }
 }

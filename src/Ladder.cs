@@ -68,9 +68,9 @@ public class Ladder : MonoBehaviour {
 		allLadder = new List<Transform>();
 		// The first segment is created here so the list is never empty, and retraction below
 		// always keeps at least one.
-		GameObject bf = (GameObject) Instantiate(LadderRigged,Target.position,Target.rotation);
-		bf.transform.parent = thisTransform;
-		ladderRoot = bf.transform;
+		GameObject firstSegment = Instantiate(LadderRigged,Target.position,Target.rotation);
+		firstSegment.transform.parent = thisTransform;
+		ladderRoot = firstSegment.transform;
 		allLadder.Add(ladderRoot);
 		isLadderReady = false;
 
@@ -108,20 +108,20 @@ public class Ladder : MonoBehaviour {
 				// released to physics.
 				if (ladderOneLength > HeightLadder) { // creer un nouveau tronçon
 				 	ladderOneLength = 0f;
-					GameObject b = (GameObject) Instantiate(LadderRigged,Target.position,Target.rotation);
-					b.transform.parent = thisTransform;
-					HingeJoint tempLast = allLadder[allLadder.Count-1].GetComponent<HingeJoint>();
-					tempLast.connectedBody = b.GetComponent<Rigidbody>();
-					tempLast.GetComponent<Rigidbody>().isKinematic = false;
-					ladderRoot = b.transform;
+					GameObject newSegment = Instantiate(LadderRigged,Target.position,Target.rotation);
+					newSegment.transform.parent = thisTransform;
+					HingeJoint lastHinge = allLadder[allLadder.Count-1].GetComponent<HingeJoint>();
+					lastHinge.connectedBody = newSegment.GetComponent<Rigidbody>();
+					lastHinge.GetComponent<Rigidbody>().isKinematic = false;
+					ladderRoot = newSegment.transform;
 					allLadder.Add(ladderRoot);
 				} else if (ladderOneLength < 0) { // Detruire a forche extension
 					ladderOneLength = HeightLadder;
-					HingeJoint nextFalse = allLadder[allLadder.Count-2].GetComponent<HingeJoint>();
+					HingeJoint newRootHinge = allLadder[allLadder.Count-2].GetComponent<HingeJoint>();
 					allLadder.RemoveAt(allLadder.Count-1);
 					Destroy(ladderRoot.gameObject);
-					nextFalse.GetComponent<Rigidbody>().isKinematic = true;
-					ladderRoot = nextFalse.transform;
+					newRootHinge.GetComponent<Rigidbody>().isKinematic = true;
+					ladderRoot = newRootHinge.transform;
 				}
 
 			} else if (ladderSpeed < 0) { //Retraction du cable roulant

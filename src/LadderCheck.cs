@@ -9,7 +9,7 @@ public class LadderCheck : MonoBehaviour {
 	RescueHeli myMission;
 	Transform myHeli;
 	public Transform Fleches;
-	Vector3 tmp = Vector3.zero;
+	Vector3 arrowsAngles = Vector3.zero;
 
 
 	void Start () {
@@ -18,8 +18,8 @@ public class LadderCheck : MonoBehaviour {
 	}
 
 	void Update () {
-		tmp.y = myHeli.eulerAngles.y;
-		Fleches.eulerAngles = tmp;
+		arrowsAngles.y = myHeli.eulerAngles.y;
+		Fleches.eulerAngles = arrowsAngles;
 	}
 
 	public void OnTriggerEnter(Collider other) {

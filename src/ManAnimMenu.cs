@@ -7,8 +7,7 @@ using UnityEngine;
 public class ManAnimMenu : MonoBehaviour {
 
 	void Awake () {
-		int ri = Utils.nbRandom (4);
-		if (ri == 1) {
+		if (Utils.nbRandom (4) == 1) {
 			Invoke ("AnimPhone", 2f);
 			Invoke ("AnimWaiting", 27);
 		}

@@ -101,10 +101,10 @@ public class ManBrain : MonoBehaviour {
 
             case 2:
                 // Go to ladder
-                float movX = moveGo(vGoal);
+                float distanceToLadder = moveGo(vGoal);
 
                 // fin du pas
-                if (movX < 0.2f)
+                if (distanceToLadder < 0.2f)
                 {
                     // Within 0.2 units horizontally the walk ends, and the animation slows to 0.2
                     // while the person turns in place.
@@ -114,11 +114,10 @@ public class ManBrain : MonoBehaviour {
                 break;
             case 3: // in climb
                 ClimbLadder();
-                float comparator = vGoal.y;
 
                 // This difference is the climb left to go; at 2 units or less the person counts as
                 // aboard.
-                if (comparator - thisTransform.position.y <= 2f)
+                if (vGoal.y - thisTransform.position.y <= 2f)
                 {
                     SafeInCopter();
                 }
@@ -126,9 +125,9 @@ public class ManBrain : MonoBehaviour {
             case 11:
                 // Walks toward a point 10 units off the helicopter's right side and stops within 1
                 // unit of it.
-                float movZ = moveGo(myHeli.position + myHeli.right * 10f);
+                float distanceToExit = moveGo(myHeli.position + myHeli.right * 10f);
                 Debug.DrawLine(myHeli.position, myHeli.position + myHeli.right * 10f);
-                if (movZ < 1f)
+                if (distanceToExit < 1f)
                 {
                     stepAnim = 12;
                     myAnim.speed = 1f;
@@ -189,17 +188,17 @@ public class ManBrain : MonoBehaviour {
     }
 
     bool movePositonCorrect() {
-		float FY = ladderCheck.eulerAngles.y;
-		float ACTUALY = thisTransform.eulerAngles.y;
+		float ladderHeading = ladderCheck.eulerAngles.y;
+		float heading = thisTransform.eulerAngles.y;
 
 		// rotate character on y
-		ACTUALY = Mathf.LerpAngle(ACTUALY, FY, Time.deltaTime * 7f);
+		heading = Mathf.LerpAngle(heading, ladderHeading, Time.deltaTime * 7f);
 		Vector3 vTemp = thisTransform.eulerAngles;
-		vTemp.y = ACTUALY;
+		vTemp.y = heading;
 		thisTransform.eulerAngles = vTemp;
 		// Turns with a frame-rate-scaled LerpAngle and reports ready once within 4 degrees of the
 		// ladder's heading.
-		return (Mathf.Abs(Mathf.DeltaAngle(ACTUALY,FY)) < 4f);
+		return (Mathf.Abs(Mathf.DeltaAngle(heading,ladderHeading)) < 4f);
 	}
 		
 	float moveGo(Vector3 goal) {
@@ -212,19 +211,19 @@ public class ManBrain : MonoBehaviour {
 		// clamped to 0.6 to 1; for example, 1.5 units away gives 0.75.
 		float goalSpeedTurn = Mathf.Clamp(myParam2Point.angleXZ / 35f, -1f, 1f);
 		currentSpeedTurn = Mathf.Lerp(currentSpeedTurn, goalSpeedTurn, Time.deltaTime * 4f);
-		Vector3 vtemp2 = thisTransform.eulerAngles;
-		vtemp2.y += currentSpeedTurn * Time.deltaTime * MAXTURN;
-		thisTransform.eulerAngles = vtemp2;
+		Vector3 euler = thisTransform.eulerAngles;
+		euler.y += currentSpeedTurn * Time.deltaTime * MAXTURN;
+		thisTransform.eulerAngles = euler;
 		
 		// speed
 
 		currentSpeedMove = Mathf.Lerp(currentSpeedMove, goalSpeedMove, Time.deltaTime * 4f);
 		myAnim.speed = Mathf.Clamp01(currentSpeedMove * 1.2f);
 		Vector3 tempMovePos = thisTransform.position;
-		// Steps along the heading in XZ, with 0.017453292 converting degrees to radians. At full
+		// Steps along the heading in XZ, with Mathf.Deg2Rad converting degrees to radians. At full
 		// speed this covers 0.3 × 1.9 = 0.57 units per second.
-		tempMovePos.x += currentSpeedMove * Time.deltaTime * MAXSPEED * coefSpeedWalk * Mathf.Sin(thisTransform.eulerAngles.y * 0.017453292f);
-		tempMovePos.z += currentSpeedMove * Time.deltaTime * MAXSPEED * coefSpeedWalk * Mathf.Cos(thisTransform.eulerAngles.y * 0.017453292f);
+		tempMovePos.x += currentSpeedMove * Time.deltaTime * MAXSPEED * coefSpeedWalk * Mathf.Sin(thisTransform.eulerAngles.y * Mathf.Deg2Rad);
+		tempMovePos.z += currentSpeedMove * Time.deltaTime * MAXSPEED * coefSpeedWalk * Mathf.Cos(thisTransform.eulerAngles.y * Mathf.Deg2Rad);
 		thisTransform.position = tempMovePos;
 
 		// Returns the distance measured before this frame's step.

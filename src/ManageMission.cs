@@ -209,10 +209,10 @@ public class ManageMission : MonoBehaviour
             Transform trSpot = allMission[0].ReSpawn;
             foreach (StartMission m in allMission)
             {
-                float tmp = Utils.DistanceFast(Config.MyPlayer.transform.position, m.ReSpawn.position);
-                if (tmp < dist)
+                float spotDist = Utils.DistanceFast(Config.MyPlayer.transform.position, m.ReSpawn.position);
+                if (spotDist < dist)
                 {
-                    dist = tmp;
+                    dist = spotDist;
                     trSpot = m.ReSpawn;
                 }
             }

@@ -54,8 +54,8 @@ public class RaceCheckpoint : MonoBehaviour {
 		// heading to it that are nearer to it than the player. A car counts as heading to it if it
 		// passed the previous checkpoint, or if there is no previous one. The player's place is
 		// that count plus one; for example, 1 car passed and 1 car closer gives place 3.
-		int nbTruck=0;
-		float diCheck=Utils.DistanceFast(myPlayer.position,currentCheck.transform.position);
+		int nbCloser=0;
+		float playerDist=Utils.DistanceFast(myPlayer.position,currentCheck.transform.position);
 		bool allAIFinnished=true;
 		foreach(AICarController myAi in AIcars){
 			if(!myAi.IsFinnished){
@@ -63,14 +63,14 @@ public class RaceCheckpoint : MonoBehaviour {
 			}
 			if(!currentCheck.AIPassCheckByTour.Contains(myAi)){
 				if(currentCheck.previousCheck==null || currentCheck.previousCheck.AIPassCheckByTour.Contains(myAi)){
-					float diTruck=Utils.DistanceFast(myAi.transform.position,currentCheck.transform.position);
-					if(diTruck<diCheck){
-						nbTruck++;
+					float aiDist=Utils.DistanceFast(myAi.transform.position,currentCheck.transform.position);
+					if(aiDist<playerDist){
+						nbCloser++;
 					}
 				}
 			}
 		}
-		Config.currentScore2=currentCheck.AIPassCheckByTour.Count+nbTruck+1;
+		Config.currentScore2=currentCheck.AIPassCheckByTour.Count+nbCloser+1;
 		// The race is lost as soon as every computer car has finished, since the player has not
 		// yet crossed the last checkpoint.
 		if(allAIFinnished){

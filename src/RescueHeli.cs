@@ -38,7 +38,7 @@ public class RescueHeli : MonoBehaviour {
 	const int stepSlowMode=2;
 	const int stepLadder=3;
 	const int stepMenInCopter=4;
-	const int stepManClimbLadder=5;
+	public const int stepManClimbLadder=5;
 	const int stepGoBack=6;
 	bool once=false;
 	float initSpeedHeli;

@@ -56,9 +56,8 @@ public class Rocket : MonoBehaviour {
 		if(vitesseZ<MAX_VITESSE){
 			vitesseZ+=forceZ*Time.fixedDeltaTime;
 		}
-		Vector3 v3=thisTransform.forward*vitesseZ;
 		// Velocity is set directly each step, so gravity and impacts don't bend the path.
-		thisRigidbody.velocity=v3;
+		thisRigidbody.velocity=thisTransform.forward*vitesseZ;
 
 		Life-=Time.fixedDeltaTime;
 		if(Life<=0){

@@ -35,7 +35,7 @@ public class TempestSimple : MonoBehaviour
 
     private void FixedUpdate()
     {
-        if (myHeli.IsOnGround || myMission.Step == 5) { return; }
+        if (myHeli.IsOnGround || myMission.Step == RescueHeli.stepManClimbLadder) { return; }
 
         if (isForceForce != 0)
         {

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class TempestStar : MonoBehaviour
 {
-    TempestMain myWaterLand;
+    TempestMain myMission;
 
 	void Start ()
     {
-        myWaterLand = (TempestMain)transform.parent.GetComponent(typeof(TempestMain));
+        myMission = (TempestMain)transform.parent.GetComponent(typeof(TempestMain));
 	}
 
     void OnTriggerEnter(Collider check)
@@ -15,7 +15,7 @@ public class TempestStar : MonoBehaviour
         if (check.gameObject.layer == 8)
         {
             gameObject.SetActive(false);
-            myWaterLand.getStar();
+            myMission.getStar();
         }
     }
 }

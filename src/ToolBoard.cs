@@ -12,7 +12,7 @@ public class ToolBoard : MonoBehaviour {
 	private Rect rectLabelSpeed;
 	private Rect rectImgSpeed;
 	private Rect rectMissions;
-	private CarPhysics myAircraft;
+	private CarPhysics myCar;
 	private bool initFont;
 	private int tailleTexte;
 	public Texture2D JaugeFuel;
@@ -36,7 +36,7 @@ public class ToolBoard : MonoBehaviour {
 	void Awake () {
 		initFont=false;
 		myGui=(ManageGUI)GameObject.Find("GuiControl").GetComponent(typeof(ManageGUI));
-		myAircraft=(CarPhysics)GameObject.Find("Player").GetComponent(typeof(CarPhysics));
+		myCar=(CarPhysics)GameObject.Find("Player").GetComponent(typeof(CarPhysics));
 		// A missing key gives 0.5, and a stored value of zero or less is replaced by a full tank.
 		FillFuelCL = PlayerPrefs.GetFloat("fuel",0.5f);
 		if(FillFuelCL <=0f){
@@ -54,8 +54,7 @@ public class ToolBoard : MonoBehaviour {
 		float size2=50*Config.WidthRatio*0.45f;
 		rectImgSpeed=new Rect(0,height,size,size2);
 		tailleTexte = Mathf.RoundToInt(16*Config.WidthRatio);
-		float f=(float)tailleTexte*6;
-		rectLabelSpeed=new Rect(size*0.296875f,rectImgSpeed.y,(float)f,size2);
+		rectLabelSpeed=new Rect(size*0.296875f,rectImgSpeed.y,tailleTexte*6,size2);
 		// Bounds of the fill bar inside the gauge texture. With size 115.2 they are about 110.25
 		// and 26.1.
 		fillwaterMax=size*0.95703125f;
@@ -97,13 +96,13 @@ public class ToolBoard : MonoBehaviour {
 			return;
 		}
 
-        Config.DistanceKM+=Mathf.Abs(myAircraft.Speed)*Time.deltaTime*0.003f;
+        Config.DistanceKM+=Mathf.Abs(myCar.Speed)*Time.deltaTime*0.003f;
 
 		if(Config.MissionStep!=Config.mstepNone){
 			return;
 		}
 		// Example: at speed 50 this burns 0.03 per second, so a full tank lasts about 33 seconds.
-		FillFuelCL-=Mathf.Abs(myAircraft.Speed)*Time.deltaTime*0.0006f;
+		FillFuelCL-=Mathf.Abs(myCar.Speed)*Time.deltaTime*0.0006f;
 
 		if(FillFuelCL<=0){
 			FillFuelCL=1f;
@@ -143,7 +142,7 @@ public class ToolBoard : MonoBehaviour {
         }
 
 		GUI.DrawTexture(rectImgSpeed, SpeedTxt);
-		GUI.Label (rectLabelSpeed,(myAircraft.Speed*Config.SpeedAdjust).ToString("F0")+" km/h", "GameLabelSpeed");
+		GUI.Label (rectLabelSpeed,(myCar.Speed*Config.SpeedAdjust).ToString("F0")+" km/h", "GameLabelSpeed");
 
 		if(Config.MissionStep==Config.mstepNone){
 			// Example: with a fill bar of about 84.15 wide and half a tank, the drawn fill is

@@ -7,14 +7,14 @@ using UnityEngine;
 public class ToolSpeed : MonoBehaviour {
 
 	private ManageGUI myGui;
-	private CarPhysics myAircraft;
+	private CarPhysics myCar;
 	private bool initFont;
 	private Rect rectLabel;
 	private int tailleTexte;
 
 	// Use this for initialization
 	void Awake () {
-		myAircraft=(CarPhysics)GameObject.Find("Player").GetComponent(typeof(CarPhysics));
+		myCar=(CarPhysics)GameObject.Find("Player").GetComponent(typeof(CarPhysics));
 		myGui=(ManageGUI)GameObject.Find("GuiControl").GetComponent(typeof(ManageGUI));
 		initFont=false;
 
@@ -37,6 +37,6 @@ public class ToolSpeed : MonoBehaviour {
 			// available before OnGUI.
 			GUI.skin.GetStyle("GameLabelSpeed").fontSize = tailleTexte;
 		}
-		GUI.Label (rectLabel,(myAircraft.Speed*Config.SpeedAdjust).ToString("F1"), "GameLabelSpeed");
+		GUI.Label (rectLabel,(myCar.Speed*Config.SpeedAdjust).ToString("F1"), "GameLabelSpeed");
 	}
 }

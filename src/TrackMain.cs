@@ -197,8 +197,8 @@ public class TrackMain : MonoBehaviour
             }
 
             //Get the goal Radar orientation
-            float totalV = Mathf.Abs(Quaternion.Dot(goalNode.rotation, myPlayer.rotation));
-            if (totalV < 0.5f)
+            float headingDot = Mathf.Abs(Quaternion.Dot(goalNode.rotation, myPlayer.rotation));
+            if (headingDot < 0.5f)
             {
                 carPhysics.UpdateWrongWay(true, goalNode.position);
             }

@@ -116,50 +116,50 @@ public class WeaponSystem : MonoBehaviour {
 
 		// searche
 		currentTarget = null;
-		// Both loops share distLe, so the nearest living target of either kind wins. With none
+		// Both loops share nearestDist, so the nearest living target of either kind wins. With none
 		// alive, currentTarget stays null and the rocket gets isTeteChercheuse turned off.
-		float distLe = 100000;
-		foreach (DemolitionHeliOne One in AllTarget)
+		float nearestDist = 100000;
+		foreach (DemolitionHeliOne target in AllTarget)
 		{
-			if (!One.isDead)
+			if (!target.isDead)
 			{
-				float di = Utils.DistanceFast(One.transform.position, thisT.position);
-				if (di < distLe)
+				float dist = Utils.DistanceFast(target.transform.position, thisT.position);
+				if (dist < nearestDist)
 				{
-					currentTarget = One.transform;
-					distLe = di;
+					currentTarget = target.transform;
+					nearestDist = dist;
 				}
 			}
 		}
-		foreach (NoEscapeOne One in AllTargetCar)
+		foreach (NoEscapeOne target in AllTargetCar)
 		{
-			if (!One.isDead)
+			if (!target.isDead)
 			{
-				float di = Utils.DistanceFast(One.transform.position, thisT.position);
-				if (di < distLe)
+				float dist = Utils.DistanceFast(target.transform.position, thisT.position);
+				if (dist < nearestDist)
 				{
-					currentTarget = One.transform;
-					distLe = di;
+					currentTarget = target.transform;
+					nearestDist = dist;
 				}
 			}
 		}
 
 		// On car missions the rocket's MAX_VITESSE is doubled and both VitesseChercheuse values
 		// are tripled before SetInit.
-		GameObject new1 = (GameObject)Instantiate(RocketT, pos, transform.rotation);
-		Rocket prog = new1.GetComponent<Rocket>();
+		GameObject rocketObj = Instantiate(RocketT, pos, transform.rotation);
+		Rocket rocket = rocketObj.GetComponent<Rocket>();
 		if (isCarMission)
 		{
-			prog.MAX_VITESSE *= 2;
-			prog.VitesseChercheuseY *= 3;
-			prog.VitesseChercheuseX *= 3;
+			rocket.MAX_VITESSE *= 2;
+			rocket.VitesseChercheuseY *= 3;
+			rocket.VitesseChercheuseX *= 3;
 		}
-		prog.SetInit(myHeli.SpeedForward);
+		rocket.SetInit(myHeli.SpeedForward);
 		
 		if (currentTarget != null)
-			prog.currentTarget = currentTarget;
+			rocket.currentTarget = currentTarget;
 		else
-			prog.isTeteChercheuse = false;
+			rocket.isTeteChercheuse = false;
 
 	}
 

@@ -92,8 +92,8 @@ public class WinGui : MonoBehaviour {
 
 		// Only a higher star count than the one saved under the mission key overwrites it, so a
 		// replay never lowers the record.
-		int valStep = PlayerPrefs.GetInt("mission_" + Config.currentMISSION.Id.ToString(), 0);
-		if (Config.winNbStar > valStep)
+		int savedStars = PlayerPrefs.GetInt("mission_" + Config.currentMISSION.Id.ToString(), 0);
+		if (Config.winNbStar > savedStars)
 		{
 			PlayerPrefs.SetInt("mission_" + Config.currentMISSION.Id.ToString(), Config.winNbStar);
 		}
@@ -116,7 +116,7 @@ public class WinGui : MonoBehaviour {
 		}
 		else
 		{
-            Config.COINS += Mathf.RoundToInt((float)Config.currentMISSION.coin);
+            Config.COINS += Mathf.RoundToInt(Config.currentMISSION.coin);
 		}
 
 		HaveToShowAchievement = false;
@@ -265,14 +265,14 @@ public class WinGui : MonoBehaviour {
 		if (StepDrawCoins == 1 && lastCoins < Config.COINS)
 		{
 			lastCoinsCount += Time.deltaTime * 0.55f;
-			float colVal = Mathf.Lerp(lastCoins, Config.COINS, lastCoinsCount);
+			float shownCoins = Mathf.Lerp(lastCoins, Config.COINS, lastCoinsCount);
 			if (lastCoinsCount >= 1)
 			{
-				colVal = Config.COINS;
+				shownCoins = Config.COINS;
 				StepDrawCoins = 0;
 			}
 
-			totalCoins.text = Utils.FormatSpaceNumber(Mathf.RoundToInt(colVal));
+			totalCoins.text = Utils.FormatSpaceNumber(Mathf.RoundToInt(shownCoins));
 		}
 
 		if (StepDraw == 1)

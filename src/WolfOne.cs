@@ -116,18 +116,18 @@ public class WolfOne : MonoBehaviour {
 		myParam2Point.calculParam(thisTransform.position, vGoal, thisTransform.eulerAngles.y);
 		
 		// Calculate the speed
-		float ms=Mathf.Clamp(myParam2Point.distanceXZ/45, -MAXSPEED, MAXSPEED);
-		float mt=Mathf.Clamp(myParam2Point.angleXZ/45, -MAXTURN, MAXTURN);
+		float goalSpeedMove=Mathf.Clamp(myParam2Point.distanceXZ/45, -MAXSPEED, MAXSPEED);
+		float goalTurn=Mathf.Clamp(myParam2Point.angleXZ/45, -MAXTURN, MAXTURN);
 		
 		// Animal keeps a constantPower as the animal is moving
-		currentSpeedMove=Mathf.Lerp(currentSpeedMove, ms, Time.fixedDeltaTime*6);
+		currentSpeedMove=Mathf.Lerp(currentSpeedMove, goalSpeedMove, Time.fixedDeltaTime*6);
 		
 		// Move the animal
 		thisRigidbody.MovePosition(thisTransform.position+thisTransform.TransformDirection(new Vector3(0,0, currentSpeedMove)));
 		
 		// Rotate the animal
 		Vector3 rot=thisTransform.eulerAngles;
-		rot.y=rot.y+mt;
+		rot.y=rot.y+goalTurn;
 		thisRigidbody.MoveRotation(Quaternion.Euler(rot));
 		
 		return myParam2Point.distanceXZ;			// Give back the current distance

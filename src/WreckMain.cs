@@ -34,8 +34,8 @@ public class WreckMain : MonoBehaviour {
 		myWarn=(Clignote)GameObject.Find("EndMission").GetComponent(typeof(Clignote));
         isFinnished = false;
 
-		PlayerMoveCopter2 myP=(PlayerMoveCopter2)GameObject.Find("Player").GetComponent(typeof(PlayerMoveCopter2));
-		myP.myWreckMain=this;
+		PlayerMoveCopter2 myPlayerMove=(PlayerMoveCopter2)GameObject.Find("Player").GetComponent(typeof(PlayerMoveCopter2));
+		myPlayerMove.myWreckMain=this;
 		
     }
 	
